@@ -1,0 +1,9 @@
+namespace DBLayer
+{
+    /// <summary>
+    /// Declares no members and holds no state or behaviour.
+    /// </summary>
+    public class EmptyDbLayerClass
+    {
+    }
+}
