@@ -262,9 +262,10 @@ namespace LorvaZa
 			{
 				string name = functionDefinition.Name;
 				List<string> parameters = new List<string>();
-				if (functionDefinition.Parameters != null)
+				var declared = functionDefinition.Parameters ?? functionDefinition.Body.ParamBlock?.Parameters;
+				if (declared != null)
 				{
-					foreach (var parameter in functionDefinition.Parameters)
+					foreach (var parameter in declared)
 					{
 						// Stores the parameter's source text, which can include type and default,
 						// not only its name.

@@ -68,6 +68,7 @@ namespace DpuLocalServerLayer
           {
             sProfileName = oData.ProfileName;
             nProfileVersion = oData.ProfileVersion;
+            b = true;
           }
         }
       }

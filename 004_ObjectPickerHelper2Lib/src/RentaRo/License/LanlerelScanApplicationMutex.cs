@@ -64,12 +64,11 @@ namespace RentaRo.License
 			// once. If the mutex already existed, the thread does not own it.
 			m_mtxDS4 = new Mutex(fGetOwnerShip,m_MtxName, out m_fIsCreated); 
 
-			if (fGetOwnerShip)
+			if (fGetOwnerShip && !m_fIsCreated)
 			{
 				lock(m_mtxDS4) 
 				{
-					// A WaitOne on a mutex the thread already owns succeeds and raises the
-					// recursion count, so one Release may not free it. Against a foreign owner,
+					// Only a mutex that already existed is waited for; against a foreign owner,
 					// this waits at most 5000 ms and the result is ignored.
 					m_mtxDS4.WaitOne(5000);	
 				}
