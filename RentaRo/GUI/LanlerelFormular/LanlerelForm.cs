@@ -1,0 +1,6 @@
+namespace RentaRo.GUI.LanlerelFormular
+{
+	public class LanlerelForm : RentaRo.GUI.DpuFormular.DpuForm
+	{
+	}
+}

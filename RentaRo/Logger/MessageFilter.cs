@@ -1,0 +1,7 @@
+namespace RentaRo.Logger
+{
+	public static class MessageFilter
+	{
+		public const uint Soap = 0x10;
+	}
+}

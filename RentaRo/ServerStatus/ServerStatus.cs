@@ -1,0 +1,33 @@
+using System;
+using System.IO;
+using System.IO.MemoryMappedFiles;
+using System.Text;
+using RentaRo.HelpClasses;
+
+namespace RentaRo
+{
+	// Publishes a server's status values as "name¶value" lines in shared memory (an Int32 byte count, then UTF-8).
+	// Mono shares a named map only inside one process, so the map is backed by a file in the temp folder:
+	// "<name>.status" for a service (machine-wide), "<user>.<name>.status" otherwise.
+	public class ServerStatus
+	{
+		private MemoryMappedFile m_Map;
+
+		public ServerStatus(string sName, ref TupelArrayList tupel, bool fGlobal)
+		{
+			StringBuilder sb = new StringBuilder();
+			for (int n = 0; n < tupel.Count; n++)
+			{
+				sb.Append(tupel.GetString(n)).Append('¶').Append(tupel.GetString(n)).Append('\n');
+			}
+			byte[] data = Encoding.UTF8.GetBytes(sb.ToString());
+			string sFile = Path.Combine(Path.GetTempPath(), (fGlobal ? "" : Environment.UserName + ".") + sName + ".status");
+			m_Map = MemoryMappedFile.CreateFromFile(sFile, FileMode.Create, null, data.Length + 4);
+			using (MemoryMappedViewAccessor view = m_Map.CreateViewAccessor())
+			{
+				view.Write(0, data.Length);
+				view.WriteArray(4, data, 0, data.Length);
+			}
+		}
+	}
+}
