@@ -11,6 +11,7 @@ using RentaRo.Exceptions;
 using RentaRo.Crypto;
 using RentaRo.HelpClasses;
 using RentaRo.Messaging;
+using ErrorCodes = RentaRo.ErrorCodes;
 using DBLayer.DataManager;
 
 namespace DpuWebServiceLayer
@@ -78,7 +79,7 @@ namespace DpuWebServiceLayer
 		/// </summary>
 		/// <param name="en">subprofile name</param>
 		/// <returns>collection of string</returns>
-		private UniqueStringArray GetInvolvedStations(ExtProfileName en)
+		protected UniqueStringArray GetInvolvedStations(ExtProfileName en)
 		{
 			// create return array
 			UniqueStringArray usaReturn = new UniqueStringArray();
@@ -255,7 +256,7 @@ namespace DpuWebServiceLayer
 		}
 
 
-		private string SetAliveReturnStateIntern(string _sFunction, string sStation,
+		protected string SetAliveReturnStateIntern(string _sFunction, string sStation,
 			string sUser,
 			string[] Stations,
 			int nBit,

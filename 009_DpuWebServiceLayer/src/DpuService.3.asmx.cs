@@ -11,7 +11,6 @@ using RentaRo.ErrorCodes;
 using RentaRo.Naming;
 using RentaRo.HelpClasses;
 using RentaRo.Crypto;
-using RentaRo.Crypto.Cryptography;
 using RentaRo.Log;
 using RentaRo.Messaging;
 using RentaRo.GUI.Translator;

@@ -148,6 +148,7 @@ namespace DpuWebServiceLayer
                     {
                         case "INITIAL CATALOG":
                         case "DATABASE":
+                            sDataBase = splitEntry[1];
                             break;
                         case "PROVIDER":
                             if ((sValue = splitEntry[1].ToUpper()) == "DPUSERVER")
@@ -159,7 +160,7 @@ namespace DpuWebServiceLayer
                 {
                 }
             }
-            if (sDataBase.ToLower() == m_sDataBase.ToLower())
+            if (sDataBase != string.Empty && sDataBase.ToLower() == m_sDataBase.ToLower())
                 throw new Exception(string.Format("database access for database '{0}' ist not allowed", m_sDataBase));
         }
         private void SqlExecuteMakeFault(XmlNode nodeParent, Exception ex)

@@ -56,7 +56,7 @@ namespace DpuWebServiceLayer
 					bool fIsMember = true;
 					string []sG = stationgroup.Split(new char[]{'¿'});
 					string StationGroup = stationgroup;
-					if (sG.Length > 2 && sG[1] == "LDAP") {
+					if (sG.Length > 3 && sG[1] == "LDAP") {
 						string sLDAPGroupFilter  = sG[3];
 						string domain = sG[2];
 						string sMsg = "";

@@ -163,8 +163,6 @@ namespace DpuWebServiceLayer
                     // "3".
                     UniqueStringArray uniqueStations = GetInvolvedStations(new ExtProfileName(sSName, sSType, Convert.ToString(nSVersion)));
 
-                    // The station list passed here is plain text, unlike DeleteSubProfileInt,
-                    // which encrypts it when crypto is active.
                     SetAliveReturnStateIntern(_sFunction, sStation, sUser, uniqueStations.ToStringArray(), 0, true);
                 }
                 else
@@ -296,14 +294,7 @@ namespace DpuWebServiceLayer
 
                     UpdateDataInt(_sFunction, CryptoMethod, sStationC, sUserC, DSProfile);
 
-                    // Without encryption this array stays filled with nulls, one per station. Only
-                    // the encrypting branch puts station names into it.
-                    string[] encryptedStations = new string[uniqueStations.Count];
-                    if (m_CryptoMethod != Cryptography.Method.None)
-                        encryptedStations = Cryptography.Encrypt(uniqueStations.ToStringArray(), m_sW2C, m_CryptoMethod);
-
-
-                    SetAliveReturnStateIntern(_sFunction, sStationC, sUserC, encryptedStations, 0, true);
+                    SetAliveReturnStateIntern(_sFunction, sStationC, sUserC, uniqueStations.ToStringArray(), 0, true);
                 }
                 else
                     throw new DpuException("DBLayer", _sFunction, string.Format("row \"{0}¶{1}¶{2}\" does not exist", sSName, sSType, nSVersion), ErrorCode.DATABASE_ENTRY_NOT_EXIST);

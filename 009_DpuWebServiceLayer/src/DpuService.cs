@@ -28,12 +28,12 @@ namespace DpuWebServiceLayer
         private bool m_fInit;
         private bool m_fSecureRepository;   // set to true when documents have to be encrypted before database storage
         private bool m_fSharedMemInit;
-        private bool m_fConsoleOutput;
+        protected bool m_fConsoleOutput;
         private bool m_fServerLicenseFree;
         private bool m_fReadKeys;
-        private string m_sW2C;              // password for encryption
+        protected string m_sW2C;              // password for encryption
         private static Thread m_ThreadInitLicense;
-        private Cryptography.Method m_CryptoMethod;
+        protected Cryptography.Method m_CryptoMethod;
         private ServerStatus m_SharedMemStatus;
         private DpuLogManager m_LogMgr;
         private DpuLogging m_Log;
@@ -45,25 +45,25 @@ namespace DpuWebServiceLayer
         private LicenseManagerBase.HARDLOCK_CHECKMODE m_HardLockCheckMode;
         private int m_nWatchDocTimeOutServer = 60000;
         private int m_nWatchDocTimeOutSlots = 28800;
-        private string _sActor = "DpuWebServiceLayer";
-        private string m_sDBConnectionString = string.Empty;
+        protected string _sActor = "DpuWebServiceLayer";
+        protected string m_sDBConnectionString = string.Empty;
         private string m_sDataSource = string.Empty;
-        private string m_sDataBase = string.Empty;
+        protected string m_sDataBase = string.Empty;
         private string m_sDBUserID = string.Empty;
         private string m_sDBSecurityMode = string.Empty;
         private string m_sAdapter = string.Empty;
-        private RentaRo.GUI.Translator.Translator m_Translator = new RentaRo.GUI.Translator.Translator();
+        protected RentaRo.GUI.Translator.Translator m_Translator = new RentaRo.GUI.Translator.Translator();
         private DateTime m_dtStartedAt = DateTime.UtcNow;
         private AutoResetEvent m_CheckHardLock = new AutoResetEvent(false);
-        private DpuMessageContainer m_MessageContainer = new DpuMessageContainer();
-        private string[] m_RegExSqlDenied = new string[] { @"drop\s*database\s+", @"drop\s*table\s+" };
+        protected DpuMessageContainer m_MessageContainer = new DpuMessageContainer();
+        protected string[] m_RegExSqlDenied = new string[] { @"drop\s*database\s+", @"drop\s*table\s+" };
 
         /// <summary>
         /// DpuService constructor without any parameters (used by IIS version)
         /// </summary>
         public DpuService()
         {
-            Init(false, null);
+            Init(false, new DpuLogManager(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "dalrolor", "DpuServer", "DpuServerIIS.log"), uint.MaxValue, true));
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace DpuWebServiceLayer
         /// Init method (reads configuration from registry, initializes license manager, license subprofiles and shared memory status)
         /// </summary>
         /// <param name="fConsole">Determines if output should be written to console</param>
-        /// <param name="logMgr">gets created by wcf user interface or is null</param>
+        /// <param name="logMgr">gets created by wcf user interface or by the IIS constructor</param>
         private void Init(bool fConsole, DpuLogManager logMgr)
         {
             // The translator is initialised before anything else, so later steps that build texts
@@ -156,8 +156,7 @@ namespace DpuWebServiceLayer
             m_fConsoleOutput = fConsole;
             m_LogMgr = logMgr;
 
-            // The logger is created from the manager passed in, which is null for the
-            // parameterless constructor.
+            // The logger is created from the manager passed in.
             m_Log = new DpuLogging(m_LogMgr, "DpuServer");
             // The start header is written before configuration is read, so it appears even if
             // registry or licence setup fails.
@@ -676,7 +675,7 @@ namespace DpuWebServiceLayer
         /// <param name="sMessage">message to log</param>
         /// <param name="parameter">parameters appended to message</param>
         /// <returns>written log line or empty string</returns>
-        private string LogMsg(uint uiMask, string sMessage, params object[] parameter)
+        protected string LogMsg(uint uiMask, string sMessage, params object[] parameter)
         {
             string sLogLine = string.Empty;
             // Nothing is formatted unless a log target or the console is active, which avoids
@@ -728,7 +727,7 @@ namespace DpuWebServiceLayer
         /// <param name="ex">exception to log</param>
         /// <param name="parameter">parameters appended to message</param>
         /// <returns>written log line or empty string</returns>
-        private string LogException(string sMessage, Exception ex, params object[] parameter)
+        protected string LogException(string sMessage, Exception ex, params object[] parameter)
         {
             string sLogLine = string.Empty;
             if (m_LogMgr.IsLogOrDebugEnabled() || m_fConsoleOutput)

@@ -470,7 +470,7 @@ namespace DpuWebServiceLayer
         }
 
 
-        private void CheckLicense(string sFunction)
+        protected void CheckLicense(string sFunction)
         {
             if (!m_fServerLicenseFree)
             {
@@ -536,7 +536,7 @@ namespace DpuWebServiceLayer
             }
         }
 
-        private static string EncodeString(string sContent)
+        protected static string EncodeString(string sContent)
         {
             string sRet = "";
             try
@@ -550,7 +550,7 @@ namespace DpuWebServiceLayer
             return sRet;
         }
 
-        private static string DecodeString(string sContent)
+        protected static string DecodeString(string sContent)
         {
             string sRet = "";
             try

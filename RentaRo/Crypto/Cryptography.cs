@@ -6,6 +6,11 @@ using System.Text;
 
 namespace RentaRo.Crypto
 {
+	public enum DpuCryptoFlags
+	{
+		SIMPLE = 1
+	}
+
 	// Symmetric encryption of the strings sent between client and server. Every "off" name is 0 and
 	// leaves the text as it is; every "on" name is 1 and means AES with a key derived from the
 	// password. The result is Base64 of IV, cipher text and a MAC, so a wrong password is detected.

@@ -28,6 +28,11 @@ namespace RentaRo.HelpClasses
 			return m_List[n].Key;
 		}
 
+		public string GetValue(int n)
+		{
+			return Convert.ToString(m_List[n].Value);
+		}
+
 		public int GetInt(int n)
 		{
 			return Convert.ToInt32(m_List[n].Value);

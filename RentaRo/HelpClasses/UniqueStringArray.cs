@@ -41,8 +41,13 @@ namespace RentaRo.HelpClasses
 
 		public static UniqueStringArray operator +(UniqueStringArray a, UniqueStringArray b)
 		{
+			return a + b.ToStringArray();
+		}
+
+		public static UniqueStringArray operator +(UniqueStringArray a, string[] b)
+		{
 			UniqueStringArray result = new UniqueStringArray(a);
-			result.Add(b.ToStringArray());
+			result.Add(b);
 			return result;
 		}
 

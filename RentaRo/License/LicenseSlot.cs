@@ -44,7 +44,7 @@ namespace RentaRo.License
 			CLONEABLE = 1
 		}
 
-		public const int EMULATION_OFFSET = 55;
+		private const int EMULATION_OFFSET = 55;
 
 		public static _LicBaseType TypeFromID(uint uiID)
 		{

@@ -18,11 +18,13 @@ namespace RentaRo
 			StringBuilder sb = new StringBuilder();
 			for (int n = 0; n < tupel.Count; n++)
 			{
-				sb.Append(tupel.GetString(n)).Append('¶').Append(tupel.GetString(n)).Append('\n');
+				sb.Append(tupel.GetString(n)).Append('¶').Append(tupel.GetValue(n)).Append('\n');
 			}
 			byte[] data = Encoding.UTF8.GetBytes(sb.ToString());
 			string sFile = Path.Combine(Path.GetTempPath(), (fGlobal ? "" : Environment.UserName + ".") + sName + ".status");
-			m_Map = MemoryMappedFile.CreateFromFile(sFile, FileMode.Create, null, data.Length + 4);
+			// Mono maps an existing file of another size wrongly: a new file replaces the old one (readers keep theirs).
+			File.Delete(sFile);
+			m_Map = MemoryMappedFile.CreateFromFile(sFile, FileMode.CreateNew, null, data.Length + 4);
 			using (MemoryMappedViewAccessor view = m_Map.CreateViewAccessor())
 			{
 				view.Write(0, data.Length);

@@ -27,15 +27,15 @@ namespace RentaRo.GUI.EnterpriseManager
 			public string Tag;
 		}
 
-		private class Sorter : IComparer
+		private class Sorter : IComparer<ListViewItem>
 		{
 			public int Column;
 			public SortOrder Order = SortOrder.None;
 
-			public int Compare(object x, object y)
+			public int Compare(ListViewItem x, ListViewItem y)
 			{
-				string a = ((ListViewItem)x).SubItems.Count > Column ? ((ListViewItem)x).SubItems[Column].Text : "";
-				string b = ((ListViewItem)y).SubItems.Count > Column ? ((ListViewItem)y).SubItems[Column].Text : "";
+				string a = x.SubItems.Count > Column ? x.SubItems[Column].Text : "";
+				string b = y.SubItems.Count > Column ? y.SubItems[Column].Text : "";
 				double da, db;
 				int n = Double.TryParse(a, out da) && Double.TryParse(b, out db) ? da.CompareTo(db) : String.Compare(a, b, StringComparison.CurrentCultureIgnoreCase);
 				return Order == SortOrder.Descending ? -n : n;
@@ -79,7 +79,6 @@ namespace RentaRo.GUI.EnterpriseManager
 			m_List.View = View.Details;
 			m_List.FullRowSelect = true;
 			m_List.HideSelection = false;
-			m_List.ListViewItemSorter = m_Sorter;
 			m_List.ColumnClick += List_ColumnClick;
 			m_List.DoubleClick += List_DoubleClick;
 			m_List.ItemChecked += delegate { if (!m_fFilling) UpdateHeader(); };
@@ -206,7 +205,6 @@ namespace RentaRo.GUI.EnterpriseManager
 			int nRows = content.GetLength(1);
 			m_fFilling = true;
 			m_List.BeginUpdate();
-			m_List.ListViewItemSorter = null;
 			m_List.Items.Clear();
 			m_List.CheckBoxes = m_fMarks;
 			while (m_List.Columns.Count < nCols - nFirst)
@@ -229,7 +227,6 @@ namespace RentaRo.GUI.EnterpriseManager
 					lvi.ForeColor = foreColors[r % foreColors.Length];
 				m_List.Items.Add(lvi);
 			}
-			m_List.ListViewItemSorter = m_Sorter;
 			m_List.EndUpdate();
 			m_fFilling = false;
 			ShowMessage(nRows == 0 ? m_sTempEmpty : String.Empty);
@@ -267,8 +264,7 @@ namespace RentaRo.GUI.EnterpriseManager
 		public void SetTempEmptyMessage(string sText)
 		{
 			m_sTempEmpty = sText;
-			if (m_List.Items.Count == 0)
-				ShowMessage(sText);
+			ShowMessage(sText);
 		}
 
 		public void ClearTable()
@@ -292,8 +288,16 @@ namespace RentaRo.GUI.EnterpriseManager
 		{
 			m_Sorter.Column = nColumn;
 			m_Sorter.Order = order;
-			if (order != SortOrder.None)
-				m_List.Sort();
+			if (order == SortOrder.None)
+				return;
+			ListViewItem[] items = new ListViewItem[m_List.Items.Count];
+			m_List.Items.CopyTo(items, 0);
+			m_fFilling = true;
+			m_List.BeginUpdate();
+			m_List.Items.Clear();
+			m_List.Items.AddRange(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OrderBy(items, lvi => lvi, m_Sorter)));
+			m_List.EndUpdate();
+			m_fFilling = false;
 		}
 
 		private void List_ColumnClick(object sender, ColumnClickEventArgs e)

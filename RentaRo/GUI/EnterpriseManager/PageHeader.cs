@@ -48,12 +48,6 @@ namespace RentaRo.GUI.EnterpriseManager
 			set { m_Picture.Image = value; }
 		}
 
-		public override Color ForeColor
-		{
-			get { return m_Label.ForeColor; }
-			set { m_Label.ForeColor = value; }
-		}
-
 		public bool WaitCircleState
 		{
 			get { return m_WaitCircle.Running; }

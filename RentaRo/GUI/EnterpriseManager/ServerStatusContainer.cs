@@ -8,7 +8,7 @@ namespace RentaRo.GUI.EnterpriseManager
 {
 	public class ServerStatusElement
 	{
-		public ServerStatusElement(string sLabel, string sValue, Color color)
+		internal ServerStatusElement(string sLabel, string sValue, Color color)
 		{
 			Label = sLabel;
 			Value = sValue;
