@@ -82,12 +82,12 @@ namespace RentaRo.DpuRPC
 		public int GetParamValueInt32(string sMethod, string sName)
 		{
 			string s = GetParamValue(sMethod, sName);
-			return s.Length > 0 ? int.Parse(s, CultureInfo.InvariantCulture) : 0;
+			return s.Length > 0 ? unchecked((int)long.Parse(s, CultureInfo.InvariantCulture)) : 0;
 		}
 
 		public uint[] GetParamValuesUInt32(string sMethod, string sName)
 		{
-			return Array.ConvertAll(m_Data.Values(sMethod, sName), s => uint.Parse(s, CultureInfo.InvariantCulture));
+			return Array.ConvertAll(m_Data.Values(sMethod, sName), s => unchecked((uint)long.Parse(s, CultureInfo.InvariantCulture)));
 		}
 
 		public string Serialize()
