@@ -23,7 +23,7 @@ namespace DpuWebServiceLayerWCF
         [FaultContract(typeof(DpuFaultContainer))]
         public void MirrorProfiles(string sStation, string sUser, string sDestinationHost, int nDestinationPort, string sDestinationServerType, int nSecure, string[] Profiles, ref string sMessage)
         {
-            Console.WriteLine("call MirrorProfiles with sDestinationHost={0}, nDestinationPort={1}, Profiles[0]={2}", sDestinationHost, nDestinationPort, Profiles[0]);
+            Console.WriteLine("call MirrorProfiles with sDestinationHost={0}, nDestinationPort={1}, Profiles[0]={2}", sDestinationHost, nDestinationPort, Profiles == null || Profiles.Length == 0 ? null : Profiles[0]);
             try
             {
                 DpuProxyLayerWCF.Proxies.DpuServiceClient client;
@@ -32,7 +32,7 @@ namespace DpuWebServiceLayerWCF
                     case "wcf": client = new DpuProxyLayerWCF.Proxies.DpuServiceClient(Enums.WS_TECHNOLOGY_TYPE.WCF_HTTP, sDestinationHost, nDestinationPort, "DpuServer"); break;
                     default: client = new DpuProxyLayerWCF.Proxies.DpuServiceClient(Enums.WS_TECHNOLOGY_TYPE.ASMX, sDestinationHost, nDestinationPort, "DpuServer"); break;
                 }
-                foreach (string sProfile in Profiles)
+                foreach (string sProfile in Profiles ?? new string[0])
                 {
                     ExtProfileName extProfileName = new ExtProfileName(sProfile);
                     switch (extProfileName.BaseType)
@@ -42,10 +42,11 @@ namespace DpuWebServiceLayerWCF
                         default: break;
                     }
                 }
+                sMessage = GetMessageForClient(sMessage);
             }
             catch (Exception ex)
             {
-                throw ex;
+                throw ToFault(ex);
             }
         }
 
@@ -98,7 +99,7 @@ namespace DpuWebServiceLayerWCF
                     bool isRecursiveRight = sID == "*";
                     bool isRecursive = isRecursiveModule || isRecursiveGroup || isRecursiveRight;
                     string sItemXpath = isRecursive ? string.Format("dpurgiinfo/{0}/{1}/{2}", isRecursiveModule ? "module" : "module[@name='{0}']", isRecursiveRight ? "right" : "right[@name='{1}']", isRecursiveGroup ? "group" : "group[@name='{2}']") : null;
-                    string sItemXpathPublish = string.Format(sTemplateXpath, sModule, sID, sGroup);
+                    string sItemXpathPublish = string.Format(isRecursive ? sItemXpath : sTemplateXpath, sModule, sID, sGroup);
                     XmlNodeList Items = nodeRights.SelectNodes(sItemXpathPublish);
                     foreach (XmlElement nodeGroup in Items)
                     {
@@ -372,6 +373,7 @@ namespace DpuWebServiceLayerWCF
                     {
                         case "INITIAL CATALOG":
                         case "DATABASE":
+                            sInitailaCatalog = keyvalue[1].Trim();
                             break;
                         case "PROVIDER":
                             if (keyvalue[1].ToUpper() == "DPUSERVER")
@@ -385,7 +387,7 @@ namespace DpuWebServiceLayerWCF
                 {
                 }
             }
-            if (sInitailaCatalog.ToLower() == m_sDataBase.ToLower())
+            if (sInitailaCatalog.Length > 0 && sInitailaCatalog.ToLower() == m_sDataBase.ToLower())
             {
                 throw new Exception(string.Format("database access for database '{0}' ist not allowed", m_sDataBase));
             }

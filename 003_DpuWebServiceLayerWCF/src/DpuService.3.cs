@@ -405,7 +405,7 @@ namespace DpuWebServiceLayerWCF
 
 					string[]	StrDbGroup;
 					string[]	StrDbStation;
-					GetStationGroupIntern(_sFunction, CryptoMethod, sStation, out StrDbGroup, out StrDbStation);
+					GetStationGroupIntern(_sFunction, RentaRo.Crypto.Cryptography.Method.Clear, sStation, out StrDbGroup, out StrDbStation);
 					
 					RentaRo.HelpClasses.StringArray strDbGroup	=	new StringArray(StrDbGroup);
 					
@@ -645,7 +645,7 @@ namespace DpuWebServiceLayerWCF
 					string[]	StrDbGroup;
 					string[]	StrDbStation;
 					string		sAdminWildCard="*";
-					GetStationGroupInt(_sFunction, CryptoMethod, sAdminWildCard, true, out StrDbGroup, out StrDbStation);
+					GetStationGroupInt(_sFunction, RentaRo.Crypto.Cryptography.Method.Clear, sAdminWildCard, true, out StrDbGroup, out StrDbStation);
 					
 					RentaRo.HelpClasses.UniqueStringArray	strDbGroup	=	new UniqueStringArray(StrDbGroup);
 					

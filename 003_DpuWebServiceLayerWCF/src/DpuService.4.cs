@@ -69,7 +69,7 @@ namespace DpuWebServiceLayerWCF
 			}
 			try
 			{
-				ProcessStartInfo startInfo = new ProcessStartInfo(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\DpuStat32.exe");
+				ProcessStartInfo startInfo = new ProcessStartInfo(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "DpuStat32.exe"));
 				// The temp file name is quoted, so a path containing spaces still reaches
 				// DpuStat32.exe as one argument.
 				sArgs += string.Format(" /NOA /NOW /F=\"{0}\"", sFile);
@@ -322,7 +322,7 @@ namespace DpuWebServiceLayerWCF
 		#endregion dumps
 
 		#region DataContracts
-		[DataContract(Namespace = "http://calroro.com")]
+		[DataContract(Namespace = "http://dpuservice.example")]
 		public class DpuFaultContainer
 		{
 			/// <summary>

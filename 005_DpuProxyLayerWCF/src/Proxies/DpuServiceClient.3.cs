@@ -7,7 +7,6 @@ using RentaRo.Common;
 using RentaRo.Common.Enums;
 using RentaRo.ErrorCodes;
 using RentaRo.Statistics;
-using RentaRo.Crypto.Cryptography;
 using RentaRo.ExtensionMethods;
 using RentaRo.Exceptions;
 
@@ -1053,7 +1052,7 @@ namespace DpuProxyLayerWCF.Proxies
                     -1,
                     true,
                     m_sModule);
-                c.SupportDivisionStation(
+                b = c.SupportDivisionStation(
                     sMachine,
                     sUser);
             }

@@ -1,7 +1,6 @@
 using System; 
 using RentaRo.Common.Enums;
 using RentaRo.Config;
-using RentaRo.Crypto.Cryptography;
 using RentaRo.ErrorCodes;
 using RentaRo.Exceptions;
 using RentaRo.Statistics;

@@ -12,7 +12,6 @@ using RentaRo;
 using RentaRo.Common;
 using RentaRo.Common.Enums;
 using RentaRo.Crypto;
-using RentaRo.Crypto.Cryptography;
 using RentaRo.Exceptions;
 using RentaRo.Statistics;
 using RentaRo.SuspectSharing;
@@ -291,12 +290,12 @@ namespace DpuProxyLayerWCF.Proxies
 					SubLicense,
 					ref sSecurityHeaderXml,
 					out keys);
-				guids = new Guid[nLength];
-				for (int i = 0; i < nLength; i++)
+				guids = new Guid[lg.Length];
+				for (int i = 0; i < lg.Length; i++)
 				{
 					guids[i] = new Guid(lg[i]);
 				}
-				UserInfo = new string[nLength];
+				UserInfo = new string[keys.Length];
 				for (int i = 0; i < keys.Length; i++)
 				{
                     string[] parts = keys[i].Split('¶');
@@ -946,7 +945,7 @@ namespace DpuProxyLayerWCF.Proxies
 					-1,
 					true,
 					m_sModule);
-				dpuServiceClient.GetInvolvedStations(
+				StrNames = dpuServiceClient.GetInvolvedStations(
 					sMachine, 
 					sUser, 
 					sExtPName);
@@ -978,7 +977,7 @@ namespace DpuProxyLayerWCF.Proxies
 				stopWatch.Start();
 				string sSecurityHeaderXml = string.Empty;
                 this.m_dtLastAccessAttempt = DateTime.UtcNow;
-				dpuServiceClient.GetInvolvedStations(
+				StrNames = dpuServiceClient.GetInvolvedStations(
 					(int)this.m_SecureTransmissionMethod,
 					sMachine,
 					sUser,
@@ -1111,11 +1110,11 @@ namespace DpuProxyLayerWCF.Proxies
 					m_sModule);
 				DpuProxyLayer.DpuServiceProxy.DS_Profile dsProfile;
 				dpuServiceClient.GetSubProfileDS(
-					System.Environment.MachineName, 
-					System.Environment.UserName, 
-					"", 
-					"", 
-					-1, 
+					sMachine, 
+					sUser, 
+					sSName, 
+					sSType, 
+					nSVersion, 
 					out dsProfile);
 				foreach(DpuProxyLayer.DpuServiceProxy.DS_Profile.PROFILE_ASSIGNRow row in dsProfile.PROFILE_ASSIGN.Rows)
 				{
@@ -1418,7 +1417,7 @@ namespace DpuProxyLayerWCF.Proxies
 				}
 				case WS_TECHNOLOGY_TYPE.WCF:
 				{
-					GetSubProfileNamesWCF(sMachine, sUser, sPName, nPVersion, fDecorate, ref StrNames);
+					GetSubProfileNamesWCF(sMachine, sUser, sPName, nPVersion, fDecorate, out StrNames);
 					break;
 				}
 			}

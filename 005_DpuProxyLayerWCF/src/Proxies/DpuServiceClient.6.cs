@@ -6,7 +6,6 @@ using System.ServiceModel.Configuration;
 using DpuProxyLayerWCF.Proxies.Helper;
 using RentaRo;
 using RentaRo.Common.Enums;
-using RentaRo.Crypto.Cryptography;
 using RentaRo.Exceptions;
 using RentaRo.ErrorCodes;
 using RentaRo.HelpClasses;
@@ -58,7 +57,7 @@ namespace DpuProxyLayerWCF.Proxies
                     sPName,
                     nPVersion,
                     fDecorate,
-                    out sErrorMessage);
+                    ref sErrorMessage);
                 fStopwatch.Stop();
                 // Success is reported only after the call has returned and the out array has been
                 // assigned. Any failure goes to a catch block instead, so each call reports
@@ -189,7 +188,7 @@ namespace DpuProxyLayerWCF.Proxies
                     String.Empty,
                     nProfileVersion,
                     fDecorate,
-                    out sErrorMessage);
+                    ref sErrorMessage);
                 // The timer stops before the filtering, so the recorded time covers only the
                 // remote call.
                 fStopwatch.Stop();
@@ -385,7 +384,7 @@ namespace DpuProxyLayerWCF.Proxies
                     sConfiguration,
                     uiAdjustInfo,
                     sMetaInfo,
-                    out sErrorMessage);
+                    ref sErrorMessage);
                 fStopwatch.Stop();
                 // Reaching this point means the service accepted the add without raising a fault.
                 this.SetAccessSuccess(sMethodName, fStopwatch.Elapsed);
@@ -531,7 +530,7 @@ namespace DpuProxyLayerWCF.Proxies
                                                 sPName,
                                                 nPVersion,
                                                 uiAdjustInfo,
-                                                out sErrorMessage);
+                                                ref sErrorMessage);
                 fStopwatch.Stop();
                 // Only a call that returns without an exception is recorded as a success.
                 this.SetAccessSuccess(sMethodName, fStopwatch.Elapsed);
@@ -707,7 +706,7 @@ namespace DpuProxyLayerWCF.Proxies
                                                 sConfiguration,
                                                 uiAdjustInfo,
                                                 sMetaInfo,
-                                                out sErrorMessage);
+                                                ref sErrorMessage);
                 fStopwatch.Stop();
                 this.SetAccessSuccess(sMethodName, fStopwatch.Elapsed);
             }
@@ -876,6 +875,7 @@ namespace DpuProxyLayerWCF.Proxies
             {
                 fStopwatch.Start();
                 string sErrorMessage = string.Empty;
+                sConfiguration = sMetaInfo = string.Empty; uiAdjustInfo = 0; dtLastChange = DateTime.MinValue;
                 // The attempt time is stored before the read, so it is recorded even if the read
                 // fails.
                 this.m_dtLastAccessAttempt = DateTime.UtcNow;
@@ -886,11 +886,11 @@ namespace DpuProxyLayerWCF.Proxies
                     sUser,
                     sProfileName,
                     nProfileVersion,
-                    out sConfiguration,
-                    out uiAdjustInfo,
-                    out sMetaInfo,
-                    out dtLastChange,
-                    out sErrorMessage);
+                    ref sConfiguration,
+                    ref uiAdjustInfo,
+                    ref sMetaInfo,
+                    ref dtLastChange,
+                    ref sErrorMessage);
                 fStopwatch.Stop();
                 // Success is recorded only once all out values have come back.
                 this.SetAccessSuccess(sMethodName, fStopwatch.Elapsed);
@@ -1021,7 +1021,7 @@ namespace DpuProxyLayerWCF.Proxies
                     sUser,
                     sProfileName,
                     nProfileVersion,
-                    out sErrorMessage);
+                    ref sErrorMessage);
                 fStopwatch.Stop();
                 // A delete that returns without an exception counts as a success.
                 this.SetAccessSuccess(sMethodName, fStopwatch.Elapsed);
@@ -1222,7 +1222,7 @@ namespace DpuProxyLayerWCF.Proxies
                                             sDestinationServerType,
                                             nSecure,
                                             Profiles,
-                                            out sErrorMessage);
+                                            ref sErrorMessage);
                 fStopwatch.Stop();
                 // Success means the service accepted the mirror request without a fault.
                 this.SetAccessSuccess(sMethodName, fStopwatch.Elapsed);

@@ -261,7 +261,7 @@ namespace DpuProxyLayerWCF.Proxies
             DpuWCFServiceProxy.DpuServiceClient proxy = CreateServiceClientWCF();
 
             Stopwatch swTimer = new Stopwatch();
-            string sErrorSource = GetType().Name + ".SendALiveNotificationWCF()";
+            string sErrorSource = GetType().Name + ".PublishRightsWCF()";
 
             try
             {
@@ -356,7 +356,7 @@ namespace DpuProxyLayerWCF.Proxies
             DpuWCFServiceProxy.DpuServiceClient proxy = CreateServiceClientWCF();
 
             Stopwatch swTimer = new Stopwatch();
-            string sErrorSource = GetType().Name + ".SendALiveNotificationWCF()";
+            string sErrorSource = GetType().Name + ".GetRightsWCF()";
 
             try
             {
@@ -464,7 +464,7 @@ namespace DpuProxyLayerWCF.Proxies
             DpuWCFServiceProxy.DpuServiceClient proxy = CreateServiceClientWCF();
 
             Stopwatch swTimer = new Stopwatch();
-            string sErrorSource = GetType().Name + ".SendALiveNotificationWCF()";
+            string sErrorSource = GetType().Name + ".RemoveRightsWCF()";
 
             try
             {

@@ -10,7 +10,6 @@ using RentaRo.Constants;
 using RentaRo.Exceptions;
 using RentaRo.ErrorCodes;
 using RentaRo.Statistics;
-using RentaRo.Crypto.Cryptography;
 using RentaRo.Common.Enums;
 using DpuProxyLayerWCF.DpuWCFServiceProxy;
 

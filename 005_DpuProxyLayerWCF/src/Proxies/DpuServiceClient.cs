@@ -8,7 +8,6 @@ using System.ServiceModel.Channels;
 using DpuProxyLayerWCF.DpuWCFServiceProxy;
 using DpuProxyLayerWCF.Properties;
 using RentaRo.Common.Enums;
-using RentaRo.Crypto.Cryptography;
 using RentaRo.Encoding;
 using RentaRo.ErrorCodes;
 using RentaRo.Exceptions;
