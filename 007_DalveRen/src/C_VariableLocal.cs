@@ -308,8 +308,7 @@ namespace DalveRen
 
         m_MarkedRowsTags = new StringArray( table.GetMarkedRowsTags() );
         string[] names = table.GetMarkedColumnContent( 0 );
-        // With no marked rows nothing is sent. Busy stays true and BUSY was already fired, because
-        // only DoUpdateList resets them.
+        // With no marked rows nothing is sent and the page goes back to idle.
         if ( names.GetLength( 0 ) > 0 )
         {
           // Sortierparameter merken
@@ -325,6 +324,11 @@ namespace DalveRen
           StartTickCount();
           m_cs.Thread = new System.Threading.Thread( Exec );
           m_cs.Thread.Start( m_cs.ExecControlParam );
+        }
+        else
+        {
+          FireAction( ActionEventArgs.ActionState.IDLE );
+          m_cs.Busy = false;
         }
       }
     }
@@ -361,6 +365,11 @@ namespace DalveRen
           StartTickCount();
           m_cs.Thread = new System.Threading.Thread( Exec );
           m_cs.Thread.Start( m_cs.ExecControlParam );
+        }
+        else
+        {
+          FireAction( ActionEventArgs.ActionState.IDLE );
+          m_cs.Busy = false;
         }
       }
     }
@@ -409,6 +418,7 @@ namespace DalveRen
                 ec.List1 = new StringArray( names );
                 ec.uiList = values;
               }
+              else AddFault( ec, reply, "GetCVariableList" );
               break;
             }
           case ExecControl.COMMAND.REMOVE:
@@ -433,7 +443,9 @@ namespace DalveRen
                   ec.List1 = new StringArray( names );
                   ec.uiList = values;
                 }
+                else AddFault( ec, reply, "GetCVariableList" );
               }
+              else AddFault( ec, reply, "DeleteCVariable" );
               break;
             }
           case ExecControl.COMMAND.RESET:
@@ -455,7 +467,9 @@ namespace DalveRen
                   ec.List1 = new StringArray( names );
                   ec.uiList = values;
                 }
+                else AddFault( ec, reply, "GetCVariableList" );
               }
+              else AddFault( ec, reply, "ResetCVariable" );
               break;
             }
         }
@@ -468,7 +482,7 @@ namespace DalveRen
       {
         // A failed connection maps to the same "no pipe" text as a named pipe IO error. Other DPU
         // errors report their whole message stack.
-        if ( de.ErrorCode == ErrorCodes.ErrorCode.DPU_ERROR_FAILED_TO_CONNECT )
+        if ( de.ErrorCode == RentaRo.ErrorCodes.ErrorCode.DPU_ERROR_FAILED_TO_CONNECT )
           ec.ErrorList.Add( GetResourceString( "TXT_NO_PIPE" ) );
         else
           ec.ErrorList.Add( de.MessageStack );
@@ -496,6 +510,15 @@ namespace DalveRen
         m_cs.Event.Set();
         PostReadyMessage( null );
       }
+    }
+
+    // A fault reply goes into the error list, so a failed list, delete or reset shows as an error.
+    private void AddFault( ExecControl ec, DpuRPCXmlReply reply, string sMethod )
+    {
+      RentaRo.ErrorCodes.ErrorCode code = 0;
+      string sText = String.Empty;
+      reply.GetFault( sMethod, ref code, ref sText );
+      ec.ErrorList.Add( sText.Length > 0 ? sText : code.ToString() );
     }
 
     #endregion
@@ -695,7 +718,7 @@ namespace DalveRen
       AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
       Controls.Add( table );
       Controls.Add( pageHeader );
-      Name = "C_VariableRemote";
+      Name = "C_VariableLocal";
       Size = new System.Drawing.Size( 800, 600 );
       ResumeLayout( false );
     }

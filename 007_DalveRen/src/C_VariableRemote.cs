@@ -308,6 +308,11 @@ namespace DalveRen
                     m_cs.Thread = new Thread (new ParameterizedThreadStart(Exec));
                     m_cs.Thread.Start((object) m_cs.ExecControlParam);
                 }
+                else
+                {
+                    FireAction(ActionEventArgs.ActionState.IDLE);
+                    m_cs.Busy = false;
+                }
             }
         }
         //*******************************************************************
@@ -348,6 +353,11 @@ namespace DalveRen
                     m_cs.Thread = new Thread (new ParameterizedThreadStart(Exec));
                     m_cs.Thread.Start((object) m_cs.ExecControlParam);
                 }
+                else
+                {
+                    FireAction(ActionEventArgs.ActionState.IDLE);
+                    m_cs.Busy = false;
+                }
             }
         }
         #endregion
@@ -368,14 +378,14 @@ namespace DalveRen
                 Command = ec.Command;
             }
 
+            try
+            {
             // create local service instance on demand
             if (m_sc == null)
             {
                 m_sc = CreateServiceClient();
             }
 
-            try
-            {
                 string sHost = this.m_NodeDescriptor.Host;
                 // Convert.ToInt32 throws on a port that is not a number; the generic handler below
                 // then records the message.
@@ -485,7 +495,7 @@ namespace DalveRen
             }
             finally
             {
-                m_sc.Close();
+                if (m_sc != null) m_sc.Close();
 
                 // Setting the event and posting the ready message in finally means DoUpdateList
                 // runs after every outcome, including exceptions and abort.

@@ -244,16 +244,14 @@ namespace DalveRen
 		{
 			get
 			{
-				// Always has four parts, e.g. "srv01|4711|SSL|WCF". The technology part is never
-				// empty, so even an empty node gives "|||WCF".
+				// Four parts, e.g. "srv01|4711|SSL|WCF"; a node without host, port and type gives
+				// an empty string.
 				string sResult = string.Format("{0}|{1}|{2}|{3}",
 					this.Host,
 					this.Port,
 					this.ConnectionType,
           this.WS_Technology == WS_TECHNOLOGY_TYPE.WSE ? "WSE" : "WCF");
-				// Four fields give at least three separators, so this test never matches and an
-				// empty node still returns "|||WSE" or "|||WCF".
-				if(sResult=="||")
+				if(sResult.StartsWith("|||"))
 					sResult=String.Empty;
 				return sResult;
 			}

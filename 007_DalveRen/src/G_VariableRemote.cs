@@ -230,8 +230,7 @@ namespace DalveRen
                 // Be sure that we have any markings
                 string[] ams = table.GetMarkedColumnContent(0);
 
-                // With nothing marked no thread is started, yet Busy stays set and BUSY has been
-                // fired, and no later step clears them on this path.
+                // With nothing marked no thread is started and the page goes back to idle.
                 if (ams.Length > 0)
                 {
                     // Save sortering parameters
@@ -251,6 +250,11 @@ namespace DalveRen
                     StartTickCount();
                     m_cs.Thread = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(Exec));
                     m_cs.Thread.Start(m_cs.ExecControlParam);
+                }
+                else
+                {
+                    FireAction(ActionEventArgs.ActionState.IDLE);
+                    m_cs.Busy = false;
                 }
             }
         }
@@ -291,6 +295,11 @@ namespace DalveRen
                     m_cs.Thread = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(Exec));
                     m_cs.Thread.Start(m_cs.ExecControlParam);
                 }
+                else
+                {
+                    FireAction(ActionEventArgs.ActionState.IDLE);
+                    m_cs.Busy = false;
+                }
             }
         }
 
@@ -314,11 +323,11 @@ namespace DalveRen
 
 			// The service client is created on the worker thread on first use and closed in the
 			// finally block, so later runs reuse the same closed instance.
+            try
+            {
 			if (m_sc == null)
 				m_sc = CreateServiceClient();
 
-            try
-            {
                 int count;
                 string[] names, values;
 
@@ -423,7 +432,7 @@ namespace DalveRen
             {
                 // Close, Set and PostReadyMessage run on every path, so the UI thread is always
                 // woken even after an error or abort.
-                m_sc.Close();
+                if (m_sc != null) m_sc.Close();
 
                 // The event must be set before the Ready message is posted, so the poll in
                 // DoUpdateList sees it as signalled.

@@ -96,7 +96,9 @@ namespace DalveRen
                     {
                         string newValue = s;
 
-                        if (!m_fSingleValue)
+                        // An entry without a space (e.g. one made with the "new" button) has no
+                        // hidden part and is kept as it is.
+                        if (!m_fSingleValue && s.IndexOf(' ') >= 0)
                         {
                             // The split is at the last space, so the visible part may itself
                             // contain spaces. For example, "Room 1 X7" becomes "Room 1¶X7".

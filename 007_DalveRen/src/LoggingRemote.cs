@@ -390,9 +390,8 @@ namespace DalveRen
                             }
                             else
                             {
-                                // The array has one row slot per entry. Slots not filled by a
-                                // valid line stay null.
-                                string[,] ct = new string[5, m_cs.ExecControlParam.List1.Count];
+                                // The array has one row slot per line with five fields.
+                                string[,] ct = new string[5, Array.FindAll(m_cs.ExecControlParam.List1.ToStringArray(), l => l.Split('|').Length == 5).Length];
 
                                 int count = 0;
                                 foreach (string logString in m_cs.ExecControlParam.List1)

@@ -220,7 +220,7 @@ namespace DalveRen
             string sPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             // Only the presence of the native library next to this assembly is checked. Whether it
             // actually loads is not tested here.
-            m_fLanlerelMigrationLayerMissing = !File.Exists(sPath + "\\LanlerelMigrationLayer.dll");
+            m_fLanlerelMigrationLayerMissing = !File.Exists(Path.Combine(sPath, "LanlerelMigrationLayer.dll"));
 
             try
             {
@@ -316,7 +316,7 @@ namespace DalveRen
             {
                 // erst durch Refresh enablen
                 table.EnableButton(BT_MIGRATION_PERFORM, false);
-                table.LockButton(BT_MIGRATION_PERFORM, false);
+                table.LockButton(BT_MIGRATION_PERFORM, true);
             }
 
             // craziness : initialisierung wird wohl zuerst die ursprünglichen
@@ -525,12 +525,22 @@ namespace DalveRen
                 table.StoreSortParams();
 
                 AdvPath ap = new AdvPath(m_sMigrationPath + @"\" + "2DO" + @"\");
-                UniqueStringArray gs2do = new UniqueStringArray(ap.GetFiles(".2do", true, true, true));
+                UniqueStringArray gs2do = new UniqueStringArray();
                 UniqueStringArray gsSubIDs = GetSubIDs();
-
-                ap = new AdvPath(m_sMigrationPath + @"\");
-                UniqueStringArray gsRGI = new UniqueStringArray(ap.GetFiles(".rgi", true, true, true));
-                UniqueStringArray gsCFG = new UniqueStringArray(ap.GetFilesByMask("dpuscan.cfg", true, true));
+                UniqueStringArray gsRGI = new UniqueStringArray();
+                UniqueStringArray gsCFG = new UniqueStringArray();
+                // A folder without 2DO (e.g. the default c:\ before one was chosen) is no installation
+                // and lists no files of its own.
+                try
+                {
+                    gs2do.Add(ap.GetFiles(".2do", true, true, true));
+                    ap = new AdvPath(m_sMigrationPath + @"\");
+                    gsRGI.Add(ap.GetFiles(".rgi", true, true, true));
+                    gsCFG.Add(ap.GetFilesByMask("dpuscan.cfg", true, true));
+                }
+                catch (IOException)
+                {
+                }
 
                 // Tag list for FillTable. Its concatenation order must match the order the rows
                 // are written below.
@@ -804,8 +814,8 @@ namespace DalveRen
         }
 
         /// <summary>
-        /// Builds one string per native message. Slot 0 holds the summary message, and slots 1 to n
-        /// hold the individual errors. The array is sized nMessage + nErrors.
+        /// Builds one string per native message. Slot 0 holds the summary message when there is one,
+        /// and the individual errors follow it.
         /// </summary>
         private string[] GetLastErrorFromMigrationLayer()
         {
@@ -817,7 +827,7 @@ namespace DalveRen
             short nErrors = LanlerelMigrateGetLastError(0, null, ref nLength);
             short nMessage = LanlerelMigrateGetLastError(-1, null, ref nLength);
 
-            sa = new string[nMessage + nErrors];
+            sa = new string[Math.Min((int)nMessage, 1) + nErrors];
 
             if (nMessage > 0)
             {
@@ -832,7 +842,7 @@ namespace DalveRen
                 StringBuilder sb = new StringBuilder(nLength);
                 LanlerelMigrateGetLastError(nI, sb, ref nLength);
                 // get error message
-                sa[nI + 1] = sb.ToString();
+                sa[sa.Length - nErrors + nI] = sb.ToString();
             }
 
             return sa;
@@ -1150,16 +1160,17 @@ namespace DalveRen
         private void DoUpdateList()
         {
             bool fTimedOut = false;
+            // A 1 ms wait, so this only checks whether the worker has signalled and does not block
+            // the UI thread. Only a worker that has not finished can time out.
+            bool fDone = m_cs.Event.WaitOne(1, false);
 
-            if ((System.DateTime.Now - m_cs.DateTimeThreadStart) > m_cs.TimeSpanThreadTimeOut)
+            if (!fDone && (System.DateTime.Now - m_cs.DateTimeThreadStart) > m_cs.TimeSpanThreadTimeOut)
             {
                 m_cs.Error = GetResourceString("TXT_THREAD_TIMEOUT");
                 fTimedOut = true;
             }
 
-            // A 1 ms wait, so this only checks whether the worker has signalled and does not block
-            // the UI thread.
-            if (m_cs.Event.WaitOne(1, false) || fTimedOut)
+            if (fDone || fTimedOut)
             {
                 if (fTimedOut && m_cs.Thread != null)
                 {
@@ -1328,7 +1339,11 @@ namespace DalveRen
             Application.DoEvents();
             shellFolderBrowser.SetExpanded(m_sMigrationPath);
             Application.DoEvents();
-            shellFolderBrowser.EnableOkButton(IsLanlerelScanPath(m_sMigrationPath));
+            try
+            {
+                shellFolderBrowser.EnableOkButton(IsLanlerelScanPath(m_sMigrationPath));
+            }
+            catch (IOException) { }
         }
 
         /// <summary>
@@ -1361,10 +1376,10 @@ namespace DalveRen
             if (shellFolderBrowser.ShowDialog(this))
             {
                 m_sMigrationPath = shellFolderBrowser.FolderPath;
-                // A trailing backslash is kept so the header shows the folder consistently.
-                if (!m_sMigrationPath.EndsWith("\\"))
+                // A trailing separator is kept so the header shows the folder consistently.
+                if (!m_sMigrationPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
-                    m_sMigrationPath += "\\";
+                    m_sMigrationPath += Path.DirectorySeparatorChar;
                 }
                 SetHeader(pageHeader, m_sMigrationPath, Color.Black);
                 FillList();

@@ -52,7 +52,7 @@ namespace DalveRen
         DpuService              m_Service           = new DpuService("DpuServer");
         /// <summary>
         /// Set by the restart button after it stops a running service. The next poll tick starts
-        /// the service again once it reports PAUSED.
+        /// the service again once it reports PAUSED or STOPPED.
         /// </summary>
         bool                    m_fRestart;
         /// <summary>
@@ -427,10 +427,10 @@ namespace DalveRen
                     
                 case DpuService.State.STOPPED:
                     {
-                        btRestart.Enabled = false;
-                        btStart.Enabled = false;
+                        btRestart.Enabled = true;
+                        btStart.Enabled = true;
 	                    btStop.Enabled = false;
-                        c_trafficLight.Mode = TrafficLight.MODE.BLACK;
+                        c_trafficLight.Mode = TrafficLight.MODE.RED;
                         
                         break;
                     }
@@ -439,9 +439,9 @@ namespace DalveRen
 
         private void DpuServiceHandlerEvent(DpuServiceEventArgs e)
         {
-            // PAUSED while the control panel is not running asks the parent to restart with wParam
+            // PAUSED or STOPPED while the control panel is not running asks the parent to restart with wParam
             // 1.
-            if (e.StateCurrent == DpuService.State.PAUSED &&
+            if ((e.StateCurrent == DpuService.State.PAUSED || e.StateCurrent == DpuService.State.STOPPED) &&
                 !m_fControlPanelRunning)
             {
                 PostToParent(MESSAGE_RESTART_ENTERPRISE_MANAGER, 
@@ -473,8 +473,8 @@ namespace DalveRen
             if (m_fRestart)
             {
                 // Second half of a restart: the stop was issued in btRestart_Click, and the start
-                // waits until the service reports PAUSED.
-                if (m_Service.GetState(false) == DpuService.State.PAUSED)
+                // waits until the service reports PAUSED or STOPPED.
+                if (m_Service.GetState(false) == DpuService.State.PAUSED || m_Service.GetState(false) == DpuService.State.STOPPED)
                 {
                     m_fRestart = false;
                     m_Service.Start();
@@ -549,7 +549,7 @@ namespace DalveRen
 							
 							// The register button appears once the licence row is red with a value
 							// longer than 20 characters. Nothing here hides it again.
-							if (	sscTable.Collection["TXT_TBL_LICENSE"].Label == sse.Label && 
+							if (	sscTable.Collection.Contains("TXT_TBL_LICENSE") && sscTable.Collection["TXT_TBL_LICENSE"].Label == sse.Label && 
 									sse.Value.Length > 20 &&
 									sse.Color == Color.Red)
 							{
@@ -686,9 +686,9 @@ namespace DalveRen
             {
                 DpuService.State state = m_Service.GetState(false);
 
-                // PAUSED is started directly. RUNNING is stopped, and the poll tick finishes the
+                // PAUSED or STOPPED is started directly. RUNNING is stopped, and the poll tick finishes the
                 // restart. Other states do nothing.
-                if (state == DpuService.State.PAUSED)
+                if (state == DpuService.State.PAUSED || state == DpuService.State.STOPPED)
                 {
                     m_Service.Start();
                 }

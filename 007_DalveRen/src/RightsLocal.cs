@@ -659,10 +659,11 @@ namespace DalveRen
 									if ( sDescription == string.Empty )
 										sDescription = sKind ;
 
+									string rowTag = string.Format( "{0}¶{1}¶{2}¶{3}¶{4}", sModule, sGroupName, sRight, "__COMMAND__", sKind ) ;
 									// Column 0 is the mark flag: "1" marks the row and an empty
 									// string leaves it unmarked, because the table interprets the
 									// first column as the mark.
-									RightsTable [0, nC] = m_MarkedRowsTags.Contains( sRight ) ? "1" : "" ;
+									RightsTable [0, nC] = m_MarkedRowsTags.Contains( rowTag ) ? "1" : "" ;
 									
 									
 									RightsTable [1, nC] = sModule ;
@@ -671,7 +672,6 @@ namespace DalveRen
 									RightsTable [4, nC] = sK ;
 									RightsTable [5, nC] = sGroup ;
 									RightsTable [6, nC] = sPermission ;
-									string rowTag = string.Format( "{0}¶{1}¶{2}¶{3}¶{4}", sModule, sGroupName, sRight, "__COMMAND__", sKind ) ;
 									aRowTags [nC] = rowTag ;
 									nC++ ;
 									// Keeps the UI responsive while large lists are built.
@@ -914,9 +914,9 @@ namespace DalveRen
 
 			ListSelectionDlg dlg = new ListSelectionDlg( GetResourceString( "TXT_SELECT_SERVER" ) ) ;
 			dlg.Content = ValueList ;
-			// Preselects the current server in the same display¶raw form, built from host, port
-			// and connection type.
-			dlg.Selection = string.Format ( "{0}¶{0}|{1}|{2}", m_NodeDescriptor.Host, m_NodeDescriptor.Port, m_NodeDescriptor.ConnectionType ) ;
+			// Preselects the current server in the same display¶raw form, built from host, port,
+			// connection type and technology.
+			dlg.Selection = string.Format ( "{0}, {3}¶{0}|{1}|{2}|{3}", m_NodeDescriptor.Host, m_NodeDescriptor.Port, m_NodeDescriptor.ConnectionType, m_NodeDescriptor.WS_TechnologyString ) ;
 
 			if ( dlg.ShowDialog() == DialogResult.OK )
 			{

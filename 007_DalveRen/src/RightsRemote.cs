@@ -240,8 +240,8 @@ namespace DalveRen
         }
 
         /// <summary>
-        /// Starts a background REMOVE request for the marked rows. When nothing is marked, Busy
-        /// stays set and no thread is started.
+        /// Starts a background REMOVE request for the marked rows. When nothing is marked, no
+        /// thread is started and the page goes back to idle.
         /// </summary>
         private void Remove()
         {
@@ -269,7 +269,7 @@ namespace DalveRen
 
                     // When every row is marked, one wildcard request is sent instead of one
                     // request per row.
-                    if (s2scaMarkedRows.Length == table.GetRowsCount())
+                    if (s2scaMarkedRows.GetLength(0) == table.GetRowsCount())
                     {
                         // "Remove all" -> Use wildcards
                         XmlEnvelopeHelper.AddRemoveRequest(ref xdoc, "*", "*", "*", "");
@@ -307,6 +307,11 @@ namespace DalveRen
                     m_cs.Thread = new Thread(new ParameterizedThreadStart(ExecRightsRemote));
                     m_cs.Thread.Start(m_cs.ExecControlParam);
                 }
+                else
+                {
+                    FireAction(ActionEventArgs.ActionState.IDLE);
+                    m_cs.Busy = false;
+                }
             }
         }
 
@@ -328,6 +333,8 @@ namespace DalveRen
                 cmd = ecp.Command;
             }
 
+            try
+            {
             string serverHost = m_NodeDescriptor.Host;
             int serverPort = Convert.ToInt32(m_NodeDescriptor.Port);
             WS_TECHNOLOGY_TYPE serverTechnologyType = m_NodeDescriptor.WS_Technology;
@@ -335,8 +342,6 @@ namespace DalveRen
             // The client is created only once and then reused for later runs.
             if(m_sc == null) m_sc = new LanlerelServiceClient(serverTechnologyType, serverHost, serverPort, "DEM");
 
-            try
-            {
                 XmlDocument documentOut = new XmlDocument();
                 switch (cmd)
                 {
@@ -391,7 +396,7 @@ namespace DalveRen
             }
             finally
             {
-                m_sc.Close();
+                if (m_sc != null) m_sc.Close();
                 // The event must be set before the ready message is posted, so that the poll in
                 // DoUpdateList sees completion when the message arrives.
                 m_cs.Event.Set();
@@ -534,7 +539,7 @@ namespace DalveRen
 
                                 // Column 0 holds the mark: "1" marks the row again if it was saved
                                 // before the refresh.
-                                s2scaElements[0, i] = m_MarkedRowsTags.Contains(sName) ? "1" : "";
+                                s2scaElements[0, i] = m_MarkedRowsTags.Contains(String.Format("{0}¶{1}", sName, sID)) ? "1" : "";
                                 s2scaElements[1, i] = sModule;
                                 s2scaElements[2, i] = sDescription;
                                 s2scaElements[3, i] = sPermission;

@@ -184,9 +184,9 @@ namespace DpuRegister
             if (fHasActivationKey)
             {
                 HandleHelpTest(string.Format(m_Translator.GetResourceString("TXT_REGISTER_LICENSE_HELPTEXT_IS_ACTIVATED"), m_sSoftLockID));
-                // The dongle text is appended only when no help text was produced and the soft and
-                // hard lock IDs differ.
-                if (m_sSoftLockID != m_sHardLockID && edHelp.Text == "")
+                // The dongle text is appended when a hard lock ID is known and differs from the soft
+                // lock ID.
+                if (m_sSoftLockID != m_sHardLockID && m_sHardLockID != "")
                     edHelp.Text += string.Format(m_Translator.GetResourceString("TXT_REGISTER_LICENSE_HELPTEXT_DONGLE"), "", m_sHardLockID);
 
                 EnableControls(m_ProControls, false);

@@ -44,6 +44,19 @@ namespace DpuProxyLayer.Proxies
             UseDefaultCredentials = fUseDefaultCredentials;
         }
 
+        // A fault of the service reaches the caller as DpuException with the code of its detail, as on the WCF path.
+        protected new object[] Invoke(string sMethodName, object[] parameters)
+        {
+            try
+            {
+                return base.Invoke(sMethodName, parameters);
+            }
+            catch (SoapException se)
+            {
+                throw new RentaRo.Exceptions.DpuException(se);
+            }
+        }
+
         public void RemoveGroupProfiles(string sStation, string sUser, string[] Profiles)
         {
             XmlDocument doc = null;
