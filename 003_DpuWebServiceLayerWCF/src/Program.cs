@@ -6,7 +6,7 @@ using Mono.Unix;
 using Mono.Unix.Native;
 
 using DpuProxyLayerWCF.Proxies.Helper;
-using DpuWebServiceLayerWCF.DpuServerLayer;
+using DpuWebServiceLayer.DpuServerLayer;
 using RentaRo.DpuPipe;
 using RentaRo.Logging;
 using RentaRo.RegistryClasses;
