@@ -43,7 +43,7 @@ namespace DalveRen
 			m_Tree.BeforeSelect += delegate (object s, TreeViewCancelEventArgs e) { e.Cancel = !m_fUnloadAllowed; };
 			m_Tree.AfterSelect += delegate (object s, TreeViewEventArgs e) { ShowPage(e.Node); };
 			m_PageArea.Dock = DockStyle.Fill;
-			StatusStrip status = new StatusStrip();
+			StatusStrip status = new StatusStrip { AutoSize = false };
 			status.Items.Add(m_Hint);
 			Controls.Add(m_PageArea);
 			Controls.Add(new Splitter { Dock = DockStyle.Left });

@@ -86,8 +86,9 @@ namespace RentaRo.GUI.EnterpriseManager
 			m_Message.TextAlign = ContentAlignment.MiddleCenter;
 			m_Message.BackColor = SystemColors.Window;
 			m_Message.Visible = false;
-			m_List.Controls.Add(m_Message);
-			m_List.Resize += delegate { m_Message.SetBounds(0, 30, m_List.ClientSize.Width, 40); };
+			// A sibling over the list: Mono does not draw a label inside a ListView that shows later.
+			m_List.Resize += delegate { m_Message.SetBounds(m_List.Left, m_List.Top + 30, m_List.ClientSize.Width, 40); };
+			Controls.Add(m_Message);
 			Controls.Add(m_List);
 			Controls.Add(m_Header);
 			Controls.Add(m_Buttons);
@@ -239,6 +240,7 @@ namespace RentaRo.GUI.EnterpriseManager
 		{
 			m_Message.Text = s;
 			m_Message.Visible = !String.IsNullOrEmpty(s);
+			m_Message.BringToFront();
 		}
 
 		private void UpdateHeader()
