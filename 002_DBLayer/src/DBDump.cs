@@ -65,6 +65,8 @@ namespace DBLayer
                         string sNames = "", sMarks = "";
                         foreach (DataColumn col in table.Columns)
                         {
+                            if (col.ColumnName.Contains("]"))
+                                throw new ArgumentException("bad column '" + col.ColumnName + "'");
                             sNames += (sNames == "" ? "[" : ", [") + col.ColumnName + "]";
                             sMarks += sMarks == "" ? "?" : ", ?";
                         }

@@ -23,7 +23,6 @@ namespace DpuWebServiceLayerWCF
         private const string FILENAME = "FILENAME";
         private const string EXCEPTION = "EXCEPTION";
         private const string RESULT = "RESULT";
-        private const string DETAIL_NAMESPACE = "http://calroro.com/";
 
         // The tables of the DPU database that a dump carries (002_DBLayer/schema.sql).
         private static readonly string[] Tables = new string[] { "ALIVE", "PROFILE", "SUBPROFILE", "PROFILE_ASSIGN", "STATION_GROUP", "PROFILE_GROUP",
@@ -101,12 +100,7 @@ namespace DpuWebServiceLayerWCF
         // The core's SoapException detail (error/message, code, function) becomes the fault's fields.
         private static FaultException<DpuFaultContainer> FromSoap(SoapException ex)
         {
-            XmlElement error = ex.Detail == null ? null : ex.Detail.FirstChild as XmlElement;
-            if (error == null || error["code", DETAIL_NAMESPACE] == null)
-                return new FaultException<DpuFaultContainer>(new DpuFaultContainer(ex));
-            ErrorCode code = (ErrorCode)Enum.Parse(typeof(ErrorCode), error["code", DETAIL_NAMESPACE].InnerText);
-            return new FaultException<DpuFaultContainer>(new DpuFaultContainer(
-                new DpuException(ex.Actor, error["function", DETAIL_NAMESPACE].InnerText, error["message", DETAIL_NAMESPACE].InnerText, code)));
+            return new FaultException<DpuFaultContainer>(new DpuFaultContainer(new DpuException(ex)));
         }
 
         // The core logs in either mode; a missing sub-profile comes back as the typed fault.

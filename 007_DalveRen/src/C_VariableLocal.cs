@@ -603,8 +603,8 @@ namespace DalveRen
           }
         }
 
-        // Busy is cleared only here, on every path that reached the event or the timeout, so the
-        // next FillList, Remove or Reset can start.
+        // Busy is cleared here, on every path that reached the event or the timeout (and where Remove
+        // or Reset find nothing marked), so the next FillList, Remove or Reset can start.
         FireAction( ActionEventArgs.ActionState.IDLE );
         m_cs.Busy = false;
         pageHeader.WaitCircleState = false;

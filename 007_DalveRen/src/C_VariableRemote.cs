@@ -232,7 +232,7 @@ namespace DalveRen
         private void FillList()
         {
             // Busy guards against starting a second worker while one is running; it is cleared
-            // only in DoUpdateList once the worker has finished or timed out.
+            // in DoUpdateList once the worker has finished or timed out.
             if (!m_cs.Busy)
             {
                 FireAction(ActionEventArgs.ActionState.BUSY);

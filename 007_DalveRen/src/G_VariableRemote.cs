@@ -537,7 +537,7 @@ namespace DalveRen
                     }
                 }
 
-                // Busy is cleared only here, after the result or error is shown, so every button
+                // Busy is cleared here, after the result or error is shown, so every button
                 // press before this point is ignored by FillList, Remove and Reset.
                 FireAction(ActionEventArgs.ActionState.IDLE);
                 m_cs.Busy = false;

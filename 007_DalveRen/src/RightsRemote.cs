@@ -209,7 +209,7 @@ namespace DalveRen
 
         /// <summary>
         /// Starts a background FILL request. The Busy flag allows only one request at a time and is
-        /// cleared only in DoUpdateList, so a call made while a request is running is dropped
+        /// cleared in DoUpdateList, so a call made while a request is running is dropped
         /// silently.
         /// </summary>
         private void FillList()
