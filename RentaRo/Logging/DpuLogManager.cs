@@ -10,7 +10,8 @@ namespace RentaRo.Logging
 	// with the configured mask.
 	public class DpuLogManager
 	{
-		private readonly object m_Lock = new object();
+		// One lock for the process: the ASMX face builds a manager per request on the same file.
+		private static readonly object m_Lock = new object();
 		private string m_sLogFile;
 		private uint m_uiMask;
 		private bool m_fEnabled;

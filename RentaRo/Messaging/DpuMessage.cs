@@ -34,6 +34,15 @@ namespace RentaRo.Messaging
 			m_Element.SetAttribute("text", sText);
 		}
 
+		// A copy addressed to one station.
+		internal DpuMessage For(string sStation)
+		{
+			DpuMessage copy = (DpuMessage)MemberwiseClone();
+			copy.m_Element = (XmlElement)m_Element.CloneNode(true);
+			copy.m_Element.SetAttribute("station", sStation);
+			return copy;
+		}
+
 		internal string Station
 		{
 			get { return m_Element.GetAttribute("station"); }

@@ -25,7 +25,11 @@ namespace RentaRo.Messaging
 		{
 			lock (this)
 			{
-				m_Messages.Add(message);
+				if (message.Station != "*")
+					m_Messages.Add(message);
+				else
+					foreach (string s in m_Stations)
+						m_Messages.Add(message.For(s));
 			}
 		}
 
@@ -57,7 +61,7 @@ namespace RentaRo.Messaging
 					if (message.IsFor(sStation, sUser))
 						messages.AppendChild(message.ToXml(doc));
 				if (fRemove)
-					m_Messages.RemoveAll(m => m.IsFor(sStation, sUser) && (m.Station != "*" || string.IsNullOrEmpty(sStation)));
+					m_Messages.RemoveAll(m => m.IsFor(sStation, sUser));
 			}
 			return doc;
 		}

@@ -11,7 +11,9 @@ namespace RentaRo
 	// "<name>.status" for a service (machine-wide), "<user>.<name>.status" otherwise.
 	public class ServerStatus
 	{
-		private MemoryMappedFile m_Map;
+		// The status this process publishes; a newer one (the ASMX face builds one per request) replaces it.
+		private static readonly object s_Lock = new object();
+		private static MemoryMappedFile s_Map;
 
 		public ServerStatus(string sName, ref TupelArrayList tupel, bool fGlobal)
 		{
@@ -23,12 +25,17 @@ namespace RentaRo
 			byte[] data = Encoding.UTF8.GetBytes(sb.ToString());
 			string sFile = Path.Combine(Path.GetTempPath(), (fGlobal ? "" : Environment.UserName + ".") + sName + ".status");
 			// Mono maps an existing file of another size wrongly: a new file replaces the old one (readers keep theirs).
-			File.Delete(sFile);
-			m_Map = MemoryMappedFile.CreateFromFile(sFile, FileMode.CreateNew, null, data.Length + 4);
-			using (MemoryMappedViewAccessor view = m_Map.CreateViewAccessor())
+			lock (s_Lock)
 			{
-				view.Write(0, data.Length);
-				view.WriteArray(4, data, 0, data.Length);
+				if (s_Map != null)
+					s_Map.Dispose();
+				File.Delete(sFile);
+				s_Map = MemoryMappedFile.CreateFromFile(sFile, FileMode.CreateNew, null, data.Length + 4);
+				using (MemoryMappedViewAccessor view = s_Map.CreateViewAccessor())
+				{
+					view.Write(0, data.Length);
+					view.WriteArray(4, data, 0, data.Length);
+				}
 			}
 		}
 	}

@@ -18,14 +18,5 @@ namespace RentaRo.Statistics
 			}
 			item.Add(tsDuration, fSuccess);
 		}
-
-		// The items as text, e.g. for the local server's g.remotestatistic.
-		public string[] ToStringArray()
-		{
-			List<string> list = new List<string>();
-			foreach (StatisticsContainerItem item in m_Items.Values)
-				list.Add(item.ToString());
-			return list.ToArray();
-		}
 	}
 }

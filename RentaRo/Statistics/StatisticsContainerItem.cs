@@ -41,14 +41,6 @@ namespace RentaRo.Statistics
 			m_ts[o + 3] = new TimeSpan(sum.Ticks / n);
 		}
 
-		public override string ToString()
-		{
-			string s = String.Format(CultureInfo.InvariantCulture, "{0}¶{1}¶{2}", m_sName, m_nSuccessCount, m_nFailureCount);
-			foreach (TimeSpan ts in m_ts)
-				s += "¶" + ts.Ticks.ToString(CultureInfo.InvariantCulture);
-			return s;
-		}
-
 		public string Name { get { return m_sName; } }
 		public long SuccessCount { get { return m_nSuccessCount; } }
 		public long FailureCount { get { return m_nFailureCount; } }

@@ -23,11 +23,6 @@ namespace DpuLocalServer
 			Save();
 		}
 
-		public string Folder
-		{
-			get { return Path.GetDirectoryName(m_sFile); }
-		}
-
 		public XmlElement Part(string sName)
 		{
 			return Doc.DocumentElement[sName];

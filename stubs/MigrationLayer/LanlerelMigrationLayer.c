@@ -83,7 +83,7 @@ static short ConvertIni(const char *szFile, const char *szType)
 {
 	char szOut[4096], szLine[MAX_TEXT];
 	char *text, *line, *next;
-	int nLine = 0, fSection = 0;
+	int nLine = 0, fSection = 0, nErrors = s_nErrors;
 	FILE *out;
 	const char *name = strrchr(szFile, '/') ? strrchr(szFile, '/') + 1 : szFile;
 	if ((text = ReadAll(szFile)) == NULL)
@@ -107,7 +107,7 @@ static short ConvertIni(const char *szFile, const char *szType)
 		if (next != NULL)
 			next[-1] = '\n';
 	}
-	if (s_nErrors > 0)
+	if (s_nErrors > nErrors)
 	{
 		free(text);
 		return Fail(szFile, E_CONTENT);

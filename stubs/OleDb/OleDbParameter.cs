@@ -44,12 +44,6 @@ namespace System.Data.OleDb
             m_Value = value;
         }
 
-        public OleDbType OleDbType
-        {
-            get { return m_Type; }
-            set { m_Type = value; }
-        }
-
         public override DbType DbType
         {
             get { return m_Type == OleDbType.Integer ? DbType.Int32 : m_Type == OleDbType.DBTimeStamp ? DbType.DateTime : DbType.String; }

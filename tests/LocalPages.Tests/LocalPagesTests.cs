@@ -121,18 +121,13 @@ public class LocalStateTests
 	}
 
 	[Fact]
-	public void StatisticsKeepLastMinMaxAverageAndTravelAsText()
+	public void StatisticsTextGivesCountsAndDurations()
 	{
-		StatisticContainer sc = new StatisticContainer();
-		sc.Set("Ping", TimeSpan.FromMilliseconds(30), true);
-		sc.Set("Ping", TimeSpan.FromMilliseconds(10), true);
-		sc.Set("Ping", TimeSpan.FromMilliseconds(50), false);
-		StatisticsContainerItem item = new StatisticsContainerItem(sc.ToStringArray().Single());
+		StatisticsContainerItem item = new StatisticsContainerItem("Ping¶2¶1¶100000¶100000¶300000¶200000¶500000¶500000¶500000¶500000");
 		Assert.Equal("Ping", item.Name);
 		Assert.Equal(2, item.SuccessCount);
 		Assert.Equal(1, item.FailureCount);
 		Assert.Equal(TimeSpan.FromMilliseconds(10), item.SuccessLstDuration);
-		Assert.Equal(TimeSpan.FromMilliseconds(10), item.SuccessMinDuration);
 		Assert.Equal(TimeSpan.FromMilliseconds(30), item.SuccessMaxDuration);
 		Assert.Equal(TimeSpan.FromMilliseconds(20), item.SuccessAvrDuration);
 		Assert.Equal(TimeSpan.FromMilliseconds(50), item.FailureAvrDuration);

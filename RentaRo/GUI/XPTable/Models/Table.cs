@@ -102,11 +102,6 @@ namespace RentaRo.GUI.XPTable.Models
 	{
 		internal TableModel Model;
 
-		public Row this[int n]
-		{
-			get { return (Row)List[n]; }
-		}
-
 		public void Add(Row row)
 		{
 			List.Add(row);

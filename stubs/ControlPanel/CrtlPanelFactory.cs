@@ -1,9 +1,8 @@
+// Stands in for the product's control panel of the DPU services (a separate program): a plain modal message.
 using System.Windows.Forms;
 
 namespace RentaRo.Service
 {
-	// Opens the control panel of the DPU services. The panel is a separate program of the product
-	// that this machine lacks: a plain modal message stands in for it.
 	public class CrtlPanelFactory
 	{
 		public enum PAGE_ID { UNKNOWN, EMPTY }
