@@ -509,7 +509,7 @@ namespace RentaRo.GUI.EnterpriseManager
 				string[] saHeader = new string[sa.GetLength(1)];
 				for (int c = 0; c < saHeader.Length; c++)
 					saHeader[c] = m_List.Columns[c].Text;
-				for (int r = fTableHeader ? -1 : nRow; r < sa.GetLength(0) && y + fLine < e.MarginBounds.Bottom; r = r < 0 ? nRow : r + 1)
+				for (int r = fTableHeader ? -1 : nRow; r < sa.GetLength(0) && (y + fLine < e.MarginBounds.Bottom || r == nRow); r = r < 0 ? nRow : r + 1)
 				{
 					float x = e.MarginBounds.Left;
 					for (int c = 0; c < saHeader.Length; c++)
