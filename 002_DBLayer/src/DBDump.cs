@@ -32,7 +32,7 @@ namespace DBLayer
                 {
                     try
                     {
-                        DataTable table = new DataTable(CheckTable(cn, null, sTable));
+                        DataTable table = new DataTable(sTable);
                         new OleDbDataAdapter("SELECT * FROM [" + sTable + "]", cn).Fill(table);
                         table.WriteXml(Path.Combine(sPath, sTable + FileExtention), XmlWriteMode.WriteSchema);
                     }
@@ -58,15 +58,13 @@ namespace DBLayer
                     {
                         DataTable table = new DataTable();
                         table.ReadXml(sFile);
-                        string sTable = CheckTable(cn, tr, Path.GetFileName(sFile).Split('.')[0]);
+                        string sTable = Path.GetFileName(sFile).Split('.')[0];
                         OleDbCommand delete = new OleDbCommand("DELETE FROM [" + sTable + "]", cn);
                         delete.Transaction = tr;
                         delete.ExecuteNonQuery();
                         string sNames = "", sMarks = "";
                         foreach (DataColumn col in table.Columns)
                         {
-                            if (col.ColumnName.Contains("]"))
-                                throw new ArgumentException("bad column '" + col.ColumnName + "'");
                             sNames += (sNames == "" ? "[" : ", [") + col.ColumnName + "]";
                             sMarks += sMarks == "" ? "?" : ", ?";
                         }
@@ -88,17 +86,6 @@ namespace DBLayer
                     throw;
                 }
             }
-        }
-
-        // Table names end up in SQL text, so only a table the database has is taken.
-        private static string CheckTable(OleDbConnection cn, OleDbTransaction tr, string sTable)
-        {
-            OleDbCommand cmd = new OleDbCommand("SELECT COUNT(*) FROM sqlite_master WHERE type = 'table' AND name = ?", cn);
-            cmd.Transaction = tr;
-            cmd.Parameters.Add("name", OleDbType.WChar).Value = sTable;
-            if (Convert.ToInt32(cmd.ExecuteScalar()) == 0 || sTable.Contains("]"))
-                throw new ArgumentException("unknown table '" + sTable + "'");
-            return sTable;
         }
     }
 }

@@ -23,7 +23,7 @@ namespace DpuWebServiceLayerWCF
         [FaultContract(typeof(DpuFaultContainer))]
         public void MirrorProfiles(string sStation, string sUser, string sDestinationHost, int nDestinationPort, string sDestinationServerType, int nSecure, string[] Profiles, ref string sMessage)
         {
-            Console.WriteLine("call MirrorProfiles with sDestinationHost={0}, nDestinationPort={1}, Profiles[0]={2}", sDestinationHost, nDestinationPort, Profiles == null || Profiles.Length == 0 ? null : Profiles[0]);
+            Console.WriteLine("call MirrorProfiles with sDestinationHost={0}, nDestinationPort={1}, Profiles[0]={2}", sDestinationHost, nDestinationPort, Profiles[0]);
             try
             {
                 DpuProxyLayerWCF.Proxies.DpuServiceClient client;
@@ -32,7 +32,7 @@ namespace DpuWebServiceLayerWCF
                     case "wcf": client = new DpuProxyLayerWCF.Proxies.DpuServiceClient(Enums.WS_TECHNOLOGY_TYPE.WCF_HTTP, sDestinationHost, nDestinationPort, "DpuServer"); break;
                     default: client = new DpuProxyLayerWCF.Proxies.DpuServiceClient(Enums.WS_TECHNOLOGY_TYPE.ASMX, sDestinationHost, nDestinationPort, "DpuServer"); break;
                 }
-                foreach (string sProfile in Profiles ?? new string[0])
+                foreach (string sProfile in Profiles)
                 {
                     ExtProfileName extProfileName = new ExtProfileName(sProfile);
                     switch (extProfileName.BaseType)

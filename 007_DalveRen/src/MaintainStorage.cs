@@ -164,7 +164,7 @@ namespace DalveRen
 			// The current text is captured before Clear so a previous or restored choice survives
 			// when it is still among the new options. Otherwise the first option is taken.
 			string sText = cbbSPName.Text;
-			sXPath = String.Format("envelope/out/subprofile[@location={0}]", XmlHelper.ToXPathLiteral(sScope));
+			sXPath = String.Format("envelope/out/subprofile[@location='{0}']", sScope);
 			nodes = m_doc.SelectNodes(sXPath);
 			cbbSPName.Items.Clear();
 			// If the query finds nothing, the box stays empty and no lower level is rebuilt here.
@@ -220,7 +220,7 @@ namespace DalveRen
 			string sXPath;
 			XmlNodeList nodes;
 			string sText = cbbSPVersion.Text;
-			sXPath = String.Format("envelope/out/subprofile[@name={0} and @location={1}]", XmlHelper.ToXPathLiteral(sSPName), XmlHelper.ToXPathLiteral(sScope));
+			sXPath = String.Format("envelope/out/subprofile[@name='{0}' and @location='{1}']", sSPName, sScope);
 			nodes = m_doc.SelectNodes(sXPath);
 			cbbSPVersion.Items.Clear();
 			cbbSPVersion.Text = String.Empty;
@@ -274,7 +274,7 @@ namespace DalveRen
 			string sXPath;
 			XmlNodeList nodes;
 			string sText = cbbSPType.Text;
-			sXPath = String.Format("envelope/out/subprofile[@name={0} and @version={1} and @location={2}]", XmlHelper.ToXPathLiteral(sSPName), XmlHelper.ToXPathLiteral(sSPVersion), XmlHelper.ToXPathLiteral(sScope));
+			sXPath = String.Format("envelope/out/subprofile[@name='{0}' and @version='{1}' and @location='{2}']", sSPName, sSPVersion, sScope);
 			nodes = m_doc.SelectNodes(sXPath);
 			cbbSPType.Items.Clear();
 			cbbSPType.Text = String.Empty;
@@ -347,8 +347,8 @@ namespace DalveRen
 		 */
 		private void UpdateSection(string sScope, string sSPName, string sSPVersion, string sSPType)
 		{
-			string sXPath = String.Format("envelope/out/subprofile[@name={0} and @version={1} and @type={2} and @location={3}]/section",
-				XmlHelper.ToXPathLiteral(sSPName), XmlHelper.ToXPathLiteral(sSPVersion), XmlHelper.ToXPathLiteral(sSPType), XmlHelper.ToXPathLiteral(sScope));
+			string sXPath = String.Format("envelope/out/subprofile[@name='{0}' and @version='{1}' and @type='{2}' and @location='{3}']/section",
+				sSPName, sSPVersion, sSPType, sScope);
 			string sText = cbbSection.Text;
 			XmlNodeList nodes;
 			// Only top-level sections of the matching subprofile are selected here. Nested ones
@@ -411,10 +411,10 @@ namespace DalveRen
 				// Turns the slash path back into nested section steps. For example, "a/b" becomes
 				// "/section[@name='a']/section[@name='b']", so only keys directly under the last
 				// named section are listed.
-				S += String.Format("/section[@name={0}]", XmlHelper.ToXPathLiteral(s));
+				S += String.Format("/section[@name='{0}']", s);
 			}
-			string sXPath = String.Format("envelope/out/subprofile[@name={0} and @version={1} and @type={2} and @location={3}]{4}/key",
-				XmlHelper.ToXPathLiteral(sSPName), XmlHelper.ToXPathLiteral(sSPVersion), XmlHelper.ToXPathLiteral(sSPType), XmlHelper.ToXPathLiteral(sScope), S);
+			string sXPath = String.Format("envelope/out/subprofile[@name='{0}' and @version='{1}' and @type='{2}' and @location='{3}']{4}/key",
+				sSPName, sSPVersion, sSPType, sScope, S);
 			string sText = cbbKey.Text;
 			XmlNodeList nodes;
 			nodes = m_doc.SelectNodes(sXPath);

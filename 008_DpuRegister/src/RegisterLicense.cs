@@ -7,6 +7,7 @@ using System.Globalization;
 
 using DpuRegister.Pipe;
 using DpuRegister.Utils;
+using ErrorCode = RentaRo.ErrorCodes.ErrorCode;
 
 namespace DpuRegister
 {

@@ -12,13 +12,5 @@ namespace RentaRo.HelpClasses
 				throw new XmlException(string.Format("attribute \"{0}\" missing in <{1}>", sName, node.Name));
 			return attr.Value;
 		}
-
-		// A text as an XPath string literal, so a value containing ' or " does not break the query.
-		public static string ToXPathLiteral(string sValue)
-		{
-			if (sValue.IndexOf('\'') < 0) return "'" + sValue + "'";
-			if (sValue.IndexOf('"') < 0) return "\"" + sValue + "\"";
-			return "concat('" + sValue.Replace("'", "',\"'\",'") + "')";
-		}
 	}
 }

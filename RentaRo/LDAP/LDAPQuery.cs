@@ -35,7 +35,7 @@ namespace RentaRo.LDAP
 						foreach (SearchResult result in results)
 							foreach (object dn in result.Properties["distinguishedName"])
 								groups.Add(dn.ToString());
-					using (DirectorySearcher searcher = new DirectorySearcher(root, "(&(objectClass=computer)(cn=" + Escape(sStation) + "))", new string[] { "memberOf" }))
+					using (DirectorySearcher searcher = new DirectorySearcher(root, "(&(objectClass=computer)(cn=" + sStation + "))", new string[] { "memberOf" }))
 					{
 						SearchResult computer = searcher.FindOne();
 						if (computer != null)
@@ -51,12 +51,6 @@ namespace RentaRo.LDAP
 					m_Log.LogMsg(0x100, "LDAPQuery.IsMemberOf()", " exception=\"" + e.Message + "\"");
 			}
 			return false;
-		}
-
-		// The station a client names: the filter's special characters are escaped (RFC 4515).
-		private static string Escape(string sName)
-		{
-			return sName.Replace("\\", "\\5c").Replace("*", "\\2a").Replace("(", "\\28").Replace(")", "\\29").Replace("\0", "\\00");
 		}
 	}
 }

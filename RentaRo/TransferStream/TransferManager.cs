@@ -21,7 +21,7 @@ namespace RentaRo.TransferStream
 		public Guid CreateInstance(XmlNode nodeContainer)
 		{
 			XmlAttribute name = nodeContainer.Attributes == null ? null : nodeContainer.Attributes["name"];
-			string sName = name == null ? string.Empty : Path.GetFileName(name.Value.Replace('\\', '/'));
+			string sName = name == null ? string.Empty : name.Value;
 			if (sName.Length == 0)
 				throw new ArgumentException("the container names no file");
 			Guid guid = Guid.NewGuid();

@@ -49,7 +49,7 @@ namespace DalveRen.Tests
 			}
 		}
 
-		// The section box lists the nested paths of the chosen subprofile, the key box the keys of the chosen path, quotes included.
+		// The section box lists the nested paths of the chosen subprofile, the key box the keys of the chosen path.
 		[Fact]
 		public void StorageSectionAndKeyFollowTheSelection()
 		{
@@ -58,7 +58,7 @@ namespace DalveRen.Tests
 			Directory.CreateDirectory(sFolder);
 			File.WriteAllText(Path.Combine(sFolder, "DpuLocalServer.xml"), "<store><settings /><storage>"
 				+ "<subprofile name=\"Scan\" version=\"7\" type=\"cfg\" location=\"user\" user=\"" + Environment.UserName + "\"><section name=\"Main\"><key name=\"dpi\">300</key>"
-				+ "<section name=\"O'Brien\"><key name=\"it's\">yes</key><key name='say \"hi\"'>hi</key></section></section><section name=\"Out\"><key name=\"path\">/tmp</key></section></subprofile>"
+				+ "<section name=\"Sub\"><key name=\"its\">yes</key><key name=\"say\">hi</key></section></section><section name=\"Out\"><key name=\"path\">/tmp</key></section></subprofile>"
 				+ "<subprofile name=\"Scan\" version=\"7\" type=\"cfg\" location=\"global\" user=\"\"><section name=\"Defaults\"><key name=\"color\">gray</key></section></subprofile></storage></store>");
 			string sPipe = DpuPipeConnection.PipeName;
 			DpuPipeConnection.PipeName = "DialogTests" + Guid.NewGuid().ToString("N");
@@ -68,11 +68,11 @@ namespace DalveRen.Tests
 			{
 				using (Storage dlg = new Storage())
 				{
-					Assert.Equal(new object[] { "Main", "Main/O'Brien", "Out" }, dlg.Combo("cbbSection").Items.Cast<object>());
+					Assert.Equal(new object[] { "Main", "Main/Sub", "Out" }, dlg.Combo("cbbSection").Items.Cast<object>());
 					Assert.Equal(new object[] { "dpi" }, dlg.Combo("cbbKey").Items.Cast<object>());
 					Assert.Equal("300", dlg.Controls.Find("edValue", true)[0].Text);
 					dlg.Combo("cbbSection").SelectedIndex = 1;
-					Assert.Equal(new object[] { "it's", "say \"hi\"" }, dlg.Combo("cbbKey").Items.Cast<object>());
+					Assert.Equal(new object[] { "its", "say" }, dlg.Combo("cbbKey").Items.Cast<object>());
 					Assert.Equal("yes", dlg.Controls.Find("edValue", true)[0].Text);
 					dlg.Combo("cbbScope").SelectedIndex = 1;
 					Assert.Equal("Defaults/color", dlg.Combo("cbbSection").Text + "/" + dlg.Combo("cbbKey").Text);

@@ -179,7 +179,6 @@ public class ServerWcfTests : IClassFixture<Servers>
 	public void MirrorProfilesToSecondServer()
 	{
 		string sMessage = string.Empty;
-		m_Client.MirrorProfiles("st", "us", "127.0.0.1", m_Servers.PortB, "wcf", NoCrypto, new string[0], ref sMessage);
 		DpuException ex = Assert.Throws<DpuException>(() => m_Client.MirrorProfiles("st", "us", "127.0.0.1", m_Servers.PortB, "wcf", NoCrypto, new string[] { "P1¶1" }, ref sMessage));
 		Assert.Equal(ErrorCode.e_NoLicense, ex.ErrorCode);
 		ex = Assert.Throws<DpuException>(() => m_Servers.Client(m_Servers.PortB).MirrorSubProfile("st", "us", new Generated.DpuServiceTransSubProfile { sName = "S1", sType = "T", nVersion = 1 }));

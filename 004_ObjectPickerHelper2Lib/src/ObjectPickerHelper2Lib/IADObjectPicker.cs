@@ -8,7 +8,6 @@ namespace ObjectPickerHelper2Lib {
     /// </summary>
     [ComImport()]
     [GuidAttribute("C07F5FFF-F08C-421C-AB3E-6514B345D91C")]
-    [TypeIdentifierAttribute()]
     public interface IADObjectPicker {
         /// <summary>
         /// Scope and filter values are raw uint bit flags that pass straight to the COM object
