@@ -488,12 +488,12 @@ namespace DalveRen
 		/// </summary>
 		private void ExecGetState()
 		{
+            try
+            {
 			// The client is created once with a 2000 timeout argument and reused for later polls.
 			if (m_sc == (DpuProxyLayerWCF.Proxies.DpuServiceClient)null)
 				m_sc = CreateServiceClient(false, 2000);
 
-            try
-            {
                 m_ServerData = m_sc.ServerStatus(System.Environment.MachineName, System.Environment.UserName);              
                 m_fConnected = true;
             }

@@ -63,8 +63,13 @@ namespace DpuWebServiceLayer
         /// </summary>
         public DpuService()
         {
-            Init(false, new DpuLogManager(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "dalrolor", "DpuServer", "DpuServerIIS.log"), uint.MaxValue, true));
+            m_MessageContainer = m_IISMessageContainer;
+            Init(false, m_IISLogMgr.Value);
         }
+
+        // IIS builds a service per request: its log manager and waiting messages belong to the process.
+        private static readonly Lazy<DpuLogManager> m_IISLogMgr = new Lazy<DpuLogManager>(() => new DpuLogManager(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "dalrolor", "DpuServer", "DpuServerIIS.log"), uint.MaxValue, true));
+        private static readonly DpuMessageContainer m_IISMessageContainer = new DpuMessageContainer();
 
         /// <summary>
         /// DpuService constructor with parameters (used by WCF version)

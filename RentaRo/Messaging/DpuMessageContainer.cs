@@ -45,8 +45,8 @@ namespace RentaRo.Messaging
 			}
 		}
 
-		// The messages for the station/user named on the request's root (all without a request);
-		// fRemove takes the delivered ones out of the container.
+		// The messages for the station/user named on the request's root (none for a request that names
+		// no station); fRemove takes the delivered ones out of the container.
 		public XmlDocument GetMessageXml(bool fRemove, XmlDocument request)
 		{
 			XmlElement root = request == null ? null : request.DocumentElement;
@@ -55,6 +55,8 @@ namespace RentaRo.Messaging
 			XmlDocument doc = new XmlDocument();
 			XmlElement messages = doc.CreateElement("messages");
 			doc.AppendChild(messages);
+			if (string.IsNullOrEmpty(sStation))
+				return doc;
 			lock (this)
 			{
 				foreach (DpuMessage message in m_Messages)

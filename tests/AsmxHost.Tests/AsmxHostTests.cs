@@ -77,21 +77,18 @@ public class AsmxHostTests : IClassFixture<AsmxHostFixture>
 	readonly AsmxHostFixture m_Host;
 	public AsmxHostTests(AsmxHostFixture host) { m_Host = host; }
 
+	// Every request builds a new service: a posted message and the log switch outlive the request.
 	[Fact]
-	public void LicenceFreeWebMethodAnswersOverHttp()
+	public void MessageAndLogSwitchOutliveTheRequest()
 	{
-		XmlDocument doc = new XmlDocument();
-		doc.LoadXml(m_Host.Soap("ServerStatus1", ""));
-		Assert.Contains("g.donglestatus¶-2", doc.DocumentElement.InnerXml);
-	}
+		const string sWho = "<nSecure>0</nSecure><sStation>PC2</sStation><sUser>bob</sUser>";
+		m_Host.Soap("PostMessage1", sWho + "<docMessage><message station=\"PC2\" user=\"*\" module=\"DEM\" subject=\"s\" text=\"reload\"/></docMessage>");
+		Assert.Contains("reload", m_Host.Soap("GetMessage1", sWho + "<docMessage><request station=\"PC2\" user=\"bob\"/></docMessage>"));
 
-	[Fact]
-	public void LicensedWebMethodIsASoapFaultWithNoLicence()
-	{
-		XmlDocument doc = new XmlDocument();
-		doc.LoadXml(m_Host.Soap("CreateGroups1", "<nSecure>0</nSecure><sStation>PC1</sStation><sUser>bob</sUser><StrGroups><string>G1</string></StrGroups>"));
-		XmlNode code = doc.GetElementsByTagName("code", "http://calroro.com/")[0];
-		Assert.Equal(ErrorCode.e_NoLicense, (ErrorCode)Enum.Parse(typeof(ErrorCode), code.InnerText));
+		m_Host.Soap("EnableLogging1", sWho + "<fEnable>false</fEnable>");
+		string sStatus = m_Host.Soap("ServerStatus1", "");
+		m_Host.Soap("EnableLogging1", sWho + "<fEnable>true</fEnable>");
+		Assert.Contains("g.logging¶0", sStatus);
 	}
 
 	[Fact]

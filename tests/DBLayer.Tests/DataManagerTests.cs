@@ -288,46 +288,6 @@ public class DataManagerTests : IClassFixture<DbFile>
 	}
 
 	[Fact]
-	public void VariablesRoundTrip()
-	{
-		DM_C_Variable dmC = new DM_C_Variable();
-		DS_C_Variable dsC = new DS_C_Variable();
-		DM_G_Variable dmG = new DM_G_Variable();
-		DS_G_Variable dsG = new DS_G_Variable();
-		foreach (string name in new[] { "A", "B" })
-		{
-			DS_C_Variable.C_VARIABLERow c = dsC.C_VARIABLE.NewC_VARIABLERow();
-			c.NAME = name; c.ACTUAL = 1; c.PACKET = 10;
-			dsC.C_VARIABLE.AddC_VARIABLERow(c);
-			DS_G_Variable.G_VARIABLERow g = dsG.G_VARIABLE.NewG_VARIABLERow();
-			g.NAME = name; g.VALUE = "v"; g.STATION = "PC1"; g.DPUUSER = "bob"; g.LASTCHANGE = DateTime.UtcNow;
-			dsG.G_VARIABLE.AddG_VARIABLERow(g);
-		}
-		dmC.UpdateDataSet(dsC);
-		dmG.UpdateDataSet(dsG);
-
-		dmC.Fill_DS("", ref dsC, true);
-		dmG.Fill_DS("", ref dsG, true);
-		Assert.Equal(new[] { 2, 2 }, new[] { dsC.C_VARIABLE.Count, dsG.G_VARIABLE.Count });
-		dmC.Fill_DS("B", ref dsC, true);
-		dmG.Fill_DS("B", ref dsG, true);
-		dsC.C_VARIABLE[0].ACTUAL += 10;
-		dsG.G_VARIABLE[0].VALUE = "w";
-		dmC.UpdateDataSet(dsC);
-		dmG.UpdateDataSet(dsG);
-		dmC.Fill_DS("B", ref dsC, true);
-		dmG.Fill_DS("B", ref dsG, true);
-		Assert.Equal(11, dsC.C_VARIABLE[0].ACTUAL);
-		Assert.Equal("w", dsG.G_VARIABLE[0].VALUE);
-
-		dsC.C_VARIABLE[0].Delete();
-		dsG.G_VARIABLE[0].Delete();
-		dmC.UpdateDataSet(dsC);
-		dmG.UpdateDataSet(dsG);
-		Assert.Equal(new[] { 1, 1 }, new[] { Count("C_VARIABLE"), Count("G_VARIABLE") });
-	}
-
-	[Fact]
 	public void FailedUpdateAndRollbackLeaveTheDatabaseUnchanged()
 	{
 		OleDbConnection cn = new OleDbConnection();

@@ -36,6 +36,20 @@ namespace DalveRen.Tests
 			Assert.Equal(new[] { "module: DEM", "licensetype: EGL GL64", "donglenumber: 0000" }, Lines(egl));
 		}
 
+		// The caller reads the chosen entries after ShowDialog, each record joined again with its hidden part.
+		[Fact]
+		public void GroupAssignHandsBackTheSelectionAfterClosing()
+		{
+			Display.Ensure();
+			using (GroupAssignDlg dlg = new GroupAssignDlg("Groups", "DEM", "GroupAssign", new string[0], new[] { "Room 1¶X7", "Lab¶Y2" }, new[] { "Room 1¶X7" },
+				"Assign", false, false, false, false))
+			{
+				dlg.Shown += delegate { ((IButtonControl)dlg.AcceptButton).PerformClick(); };
+				Assert.Equal(DialogResult.OK, dlg.ShowDialog());
+				Assert.Equal(new[] { "Room 1¶X7" }, dlg.SelectList);
+			}
+		}
+
 		class Storage : MaintainStorage
 		{
 			public Storage() : base("DalveRen", "Scan", "7", "cfg")

@@ -88,7 +88,7 @@ namespace DalveRen.Tests
 				Assert.Equal(new[] { "1 error(s), not migrated¶" + sBad, "line 2 is no key=value¶" + sBad,
 					"1 error(s), not migrated¶" + sGone, "No such file or directory¶" + sGone }, page.Drop(sBad, sGone, Path.Combine(m_sRoot, "notes.txt")));
 				Assert.False(File.Exists(sBad + ".xml"));
-				Assert.Contains(page.Table.Controls.Cast<Control>(), c => c.Text.Contains("Error in line 2 is no key=value: " + sBad));
+				Assert.Contains(page.Table.Controls.Cast<Control>(), c => c.Text.Contains("Error in " + sBad + ": line 2 is no key=value"));
 			}
 		}
 	}

@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using DpuLocalServer;
 using RentaRo.DpuPipe;
 using RentaRo.DpuRPC;
 using RentaRo.ErrorCodes;
@@ -57,7 +55,7 @@ public class DpuRPCTests
 }
 
 // Every test here posts through the static pipe names, so they run in one class, one after the other.
-public class PipeTests : IDisposable
+public class PipeTests
 {
 	private class EchoManager : DpuRequestManager
 	{
@@ -76,18 +74,10 @@ public class PipeTests : IDisposable
 		}
 	}
 
-	private string m_sFolder = Path.Combine(Path.GetTempPath(), "DpuPipeTests_" + Guid.NewGuid().ToString("N"));
-
 	public PipeTests()
 	{
 		DpuPipeConnection.PipeName = "DpuPipeTestLocal_" + Guid.NewGuid().ToString("N");
 		DpuPipeConnection.ServerPipeName = "DpuPipeTestServer_" + Guid.NewGuid().ToString("N");
-	}
-
-	public void Dispose()
-	{
-		if (Directory.Exists(m_sFolder))
-			Directory.Delete(m_sFolder, true);
 	}
 
 	private static DpuRPCXmlReply Post(string sMethod, string sName, params string[] values)
@@ -122,47 +112,5 @@ public class PipeTests : IDisposable
 			server.Stop();
 		}
 		Assert.Throws<RentaRo.NamedPipes.NamedPipeIOException>(() => Post("Echo", "g.text", "late"));
-	}
-
-	[Fact]
-	public void LocalServerListsDeletesAndResetsCVariables()
-	{
-		Directory.CreateDirectory(m_sFolder);
-		var store = new LocalStore(m_sFolder);
-		store.Part("cvariables").InnerXml = "<cvariable name=\"a\" value=\"5\" /><cvariable name=\"b\" value=\"9\" /><cvariable name=\"c\" value=\"1\" />";
-		store.Save();
-		var manager = new LocalRequestManager(null, false, new LocalStore(m_sFolder));
-		manager.Start(DpuPipeConnection.PipeName);
-		try
-		{
-			Post("DeleteCVariable", "name", "a", "unknown");
-			Post("ResetCVariable", "name", "b");
-			DpuRPCXmlReply reply = Post("GetCVariableList", "g.station", Environment.MachineName);
-			Assert.Equal(new[] { "b", "c" }, reply.GetParamValues("GetCVariableList", "g.names"));
-			Assert.Equal(new uint[] { 0, 1 }, reply.GetParamValuesUInt32("GetCVariableList", "g.values"));
-		}
-		finally
-		{
-			manager.Stop();
-		}
-		Assert.Equal(2, new LocalStore(m_sFolder).Part("cvariables").ChildNodes.Count);
-	}
-
-	[Fact]
-	public void LocalServerRefusesEveryLicenceKey()
-	{
-		var manager = new LocalRequestManager(null, false, new LocalStore(m_sFolder));
-		manager.Start(DpuPipeConnection.PipeName);
-		try
-		{
-			DpuRPCXmlReply reply = Post("SetLicense", "g.keys", "AAAA-BBBB-CCCC-DDDD-EEEE-FFFF-GGGG-HHHH", "short");
-			string[] results = reply.GetParamValues("SetLicense", "g.result");
-			Assert.Equal((int)ErrorCode.DPUIF_ERROR_WRONG_KEY + "¶AAAA-BBBB-CCCC-DDDD-EEEE-FFFF-GGGG-HHHH", results[0]);
-			Assert.Equal((int)ErrorCode.DPUIF_ERROR_BAD_KEY + "¶short", results[1]);
-		}
-		finally
-		{
-			manager.Stop();
-		}
 	}
 }

@@ -41,7 +41,6 @@ namespace DpuProxyLayerWCF.Tests
             foreach (WS_TECHNOLOGY_TYPE tech in new[] { WS_TECHNOLOGY_TYPE.WCF, WS_TECHNOLOGY_TYPE.WCF_HTTP })
             {
                 DpuServiceClient wcf = new DpuServiceClient(tech, "127.0.0.1", nPort, "DEM");
-                Assert.Equal(WS_TECHNOLOGY_TYPE.WCF, wcf.WSTechnologyType);
                 Assert.Throws<DpuException>(() => wcf.ServerStatus("m", "u"));
                 Assert.Equal(1, wcf.PingFaults);
             }

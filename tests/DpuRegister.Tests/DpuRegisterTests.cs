@@ -6,38 +6,22 @@ using System.Threading;
 using System.Windows.Forms;
 using DpuLocalServer;
 using DpuRegister;
+using DpuWebServiceLayer;
+using DpuWebServiceLayer.DpuServerLayer;
 using RentaRo.DpuPipe;
-using RentaRo.DpuRPC;
-using RentaRo.ErrorCodes;
+using RentaRo.Logging;
 using Xunit;
 
-// RegisterLicense against the local server replacement on its own pipe; the server's pipe, asked for
-// GetHardlockInformation, is a stand-in here. WinForms under Mono needs a display: without one, an Xvfb is started.
+// RegisterLicense against the local server replacement on its own pipe and the server's pipe, served
+// by 009's DpuServerRequestManager over a server without dongle. WinForms under Mono needs a display:
+// without one, an Xvfb is started.
 public class RegisterFixture : IDisposable
 {
-	public static int VersionMax;
 	private string m_sFolder = Path.Combine(Path.GetTempPath(), "DpuRegisterTests" + Guid.NewGuid().ToString("N"));
 	private LocalRequestManager m_Local;
-	private Hardlock m_Server = new Hardlock();
+	private DpuServerRequestManager m_Server;
 	private Process m_Xvfb;
 	private string m_sDisplay;
-
-	private class Hardlock : DpuRequestManager
-	{
-		public Hardlock() : base(null, false)
-		{
-		}
-
-		public override ErrorCode Switcher(string sRequest, ref string sReply, bool f2nd, uint uiPipeNo)
-		{
-			DpuRPCXmlReply reply = new DpuRPCXmlReply();
-			reply.AddParamValue("GetHardlockInformation", "g.lictype", 0);
-			reply.AddParamValue("GetHardlockInformation", "g.hardlockposition", 0);
-			reply.AddParamValue("GetHardlockInformation", "g.versionmax", VersionMax);
-			sReply = reply.Serialize();
-			return ErrorCode.NO_ERROR;
-		}
-	}
 
 	public RegisterFixture()
 	{
@@ -53,6 +37,9 @@ public class RegisterFixture : IDisposable
 		DpuPipeConnection.ServerPipeName = "DpuRegisterTestsServer" + sId;
 		m_Local = new LocalRequestManager(null, false, new LocalStore(m_sFolder));
 		m_Local.Start(DpuPipeConnection.PipeName);
+		DpuLogManager log = new DpuLogManager(Path.Combine(m_sFolder, "server.log"), uint.MaxValue, true);
+		m_Server = new DpuServerRequestManager(log, false);
+		m_Server.SetServiceHost(new DpuService(false, log, 0));
 		m_Server.Start(DpuPipeConnection.ServerPipeName);
 	}
 
@@ -121,10 +108,10 @@ public class RegisterLicenseTests : IClassFixture<RegisterFixture>
 		});
 	}
 
+	// Without dongle and register data only the product key can be entered.
 	[Fact]
 	public void StateComesFromRegisterDataAndHardlock()
 	{
-		RegisterFixture.VersionMax = 0;
 		WithForm(form =>
 		{
 			Assert.StartsWith("No licence is registered", Find(form, "edHelp").Text);
@@ -133,19 +120,11 @@ public class RegisterLicenseTests : IClassFixture<RegisterFixture>
 			Assert.False(Find(form, "c_ActKey1").Enabled);
 			Assert.False(Find(form, "btActGetActivation").Enabled);
 		});
-		RegisterFixture.VersionMax = 12;
-		WithForm(form =>
-		{
-			Assert.StartsWith("A dongle licenses this computer", Find(form, "edHelp").Text);
-			Assert.False(Find(form, "c_ProKey1").Enabled);
-			Assert.False(Find(form, "c_ActKey1").Enabled);
-		});
 	}
 
 	[Fact]
 	public void RefusedKeyShowsItsErrorText()
 	{
-		RegisterFixture.VersionMax = 0;
 		string sShown = null;
 		WithForm(form =>
 		{

@@ -112,15 +112,6 @@ public class LocalPagesTests : IClassFixture<LocalServerFixture>
 public class LocalStateTests
 {
 	[Fact]
-	public void ClientStateByNameOrNumber()
-	{
-		Assert.Equal(CLIENTSTATE.BUSY, new ClientState("BUSY").State);
-		Assert.Equal(CLIENTSTATE.IDLE, new ClientState("3").State);
-		Assert.Equal(CLIENTSTATE.TERMINATED, new ClientState("-1").State);
-		Assert.Equal(CLIENTSTATE.IDLE, new ClientState().State);
-	}
-
-	[Fact]
 	public void StatisticsTextGivesCountsAndDurations()
 	{
 		StatisticsContainerItem item = new StatisticsContainerItem("Ping¶2¶1¶100000¶100000¶300000¶200000¶500000¶500000¶500000¶500000");

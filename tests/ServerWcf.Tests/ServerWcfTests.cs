@@ -118,24 +118,47 @@ public class ServerWcfTests : IClassFixture<Servers>
 		m_Client.ClearLogContent("st", "us");
 		m_Client.GetLogContent("st", "us", 100, out Lines, out fEnabled);
 		Assert.DoesNotContain(Lines, l => l.Contains("EnableLogging"));
+
+		fEnable = false;
+		m_Client.EnableLogging("st", "us", ref fEnable);
+		m_Client.GetLogContent("st", "us", 100, out Lines, out fEnabled);
+		Assert.False(fEnabled);
+		Assert.Empty(Lines);
+		fEnable = true;
+		m_Client.EnableLogging("st", "us", ref fEnable);
 	}
 
+	// A flag set for a station comes back with its next heartbeat, once.
 	[Fact]
-	public void AliveNotificationIsStored()
+	public void AliveNotificationIsStoredAndHandsOutTheFlagsSet()
 	{
-		uint uiAction = 0;
+		uint uiAction = 99;
 		m_Client.SendALiveNotification("alive-station", "alive-user", "st", "us", "DEM", DateTime.UtcNow, "hello", ref uiAction);
+		Assert.Equal(0u, uiAction);
 		Assert.Contains("alive-station", Sql("SELECT STATION FROM ALIVE").OuterXml);
+
+		string sMessage = string.Empty;
+		m_Servers.Proxy().SetAliveReturnState(NoCrypto, "st", "us", new[] { "alive-station" }, 3, true, ref sMessage);
+		m_Client.SendALiveNotification("alive-station", "alive-user", "st", "us", "DEM", DateTime.UtcNow, "hello", ref uiAction);
+		Assert.Equal(8u, uiAction);
+		m_Client.SendALiveNotification("alive-station", "alive-user", "st", "us", "DEM", DateTime.UtcNow, "hello", ref uiAction);
+		Assert.Equal(0u, uiAction);
 	}
 
+	// A call of another station (the client library names none in its message document) leaves the
+	// message waiting; its own station gets it once.
 	[Fact]
-	public void PostedMessageComesBackWithTheNextCall()
+	public void PostedMessageGoesOnceToItsStation()
 	{
 		Generated.DpuServiceClient proxy = m_Servers.Proxy();
 		proxy.PostMessage(NoCrypto, "st", "us", "<message station=\"st\" user=\"us\" module=\"DEM\" text=\"reload\"/>");
+		m_Client.ServerStatus("other", "us");
 		string sMessage = "<request station=\"st\" user=\"us\"/>";
 		proxy.GetMessage(NoCrypto, "st", "us", ref sMessage);
 		Assert.Contains("reload", sMessage);
+		sMessage = "<request station=\"st\" user=\"us\"/>";
+		proxy.GetMessage(NoCrypto, "st", "us", ref sMessage);
+		Assert.DoesNotContain("reload", sMessage);
 	}
 
 	[Fact]

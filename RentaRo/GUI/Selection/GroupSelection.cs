@@ -86,10 +86,10 @@ namespace RentaRo.GUI.Selection
 			m_btDelete.SetBounds(nList - 40, size.Height - 27, 40, 25);
 		}
 
+		// Lets go of the main menu; the lists stay readable for the dialog's caller.
 		public void DeInit()
 		{
-			m_Avail.Items.Clear();
-			m_Select.Items.Clear();
+			MainMenuEditItem = null;
 		}
 
 		private static UniqueStringArray Items(ListBox list)
