@@ -124,8 +124,7 @@ namespace DBLayer.DataManager
         }
 
         /// <summary>
-        /// No null check here: an adapter with any of the four commands unset throws
-        /// NullReferenceException.
+        /// Null commands are skipped because an adapter may lack some of its four commands.
         /// </summary>
         public void setCommandTimeout(OleDbDataAdapter da, int v)
         {
@@ -137,7 +136,7 @@ namespace DBLayer.DataManager
 
         public void setCommandTimeout(OleDbCommand cmd, int v)
         {
-            cmd.CommandTimeout = v;
+            if (cmd != null) cmd.CommandTimeout = v;
         }
 
 
