@@ -94,7 +94,14 @@ public class DataManagerTests : IClassFixture<DbFile>
 		Assert.Equal(8, ds.ALIVE[0].ACTION);
 		Assert.Equal("scan", ds.ALIVE[0].MODULE);
 
+		// An insert that fails undoes the delete sent before it; ds keeps the delete for a retry.
 		ds.ALIVE[0].Delete();
+		DS_Alive.ALIVERow dup = (DS_Alive.ALIVERow)ds.ALIVE.NewRow();
+		dup.STATION = "PC1"; dup.DPUUSER = "bob"; dup.C_TIMESTAMP = dup.S_TIMESTAMP = now; dup.MESSAGE = "m";
+		ds.ALIVE.AddALIVERow(dup);
+		Assert.Throws<OleDbException>(() => dm.UpdateDataSet(ds));
+		Assert.Equal(2, Count("ALIVE"));
+		ds.ALIVE.Rows.Remove(dup);
 		dm.UpdateDataSet(ds);
 		dm.Fill_DS("*", "*", ref ds, true);
 		Assert.Equal("PC1", ds.ALIVE[0].STATION);

@@ -94,19 +94,22 @@ namespace DBLayer.DataManager
                 // transaction.
                 this.m_cm.registerTransactionConnection(oleDAAlive);
 
-                // Deletes are sent first from a copy holding only deleted rows. They are then
-                // removed from ds so the full Update does not repeat them. If a later step fails,
-                // the rollback restores those rows in the database, but ds no longer holds them.
+                // Deletes are sent first from a copy holding only deleted rows. The following
+                // Update sends only added and modified rows, so deletes are not repeated. The
+                // deleted rows are removed from ds only after the commit succeeded.
                 DataSet deletedDS = ds.GetChanges(DataRowState.Deleted);
+                bool fDeleted = false;
                 if ((deletedDS != null) && (deletedDS.Tables.Count > 0))
                 {
                     oleDAAlive.Update(deletedDS.Tables[ds.ALIVE.TableName]);
-
-                    this.m_cm.RemoveDeletedRows(ds);
+                    fDeleted = true;
                 }
-                oleDAAlive.Update(ds);
+                oleDAAlive.Update(ds.ALIVE.Select(null, null, DataViewRowState.Added | DataViewRowState.ModifiedCurrent));
 
                 this.m_cm.commitTransaction();
+
+                if (fDeleted)
+                    this.m_cm.RemoveDeletedRows(ds);
             }
             catch (Exception ex)
             {

@@ -91,17 +91,18 @@ namespace DBLayer.DataManager
                 DataSet deletedDS = ds.GetChanges(DataRowState.Deleted);
                 if (deletedDS != null)
                 {
-                    // Only the tables of this data manager lose their deleted rows.
                     foreach (OleDbDataAdapter da in adapters)
-                    {
                         da.Update(deletedDS.Tables[da.TableMappings[0].DataSetTable]);
-                        cm.RemoveDeletedRows(ds.Tables[da.TableMappings[0].DataSetTable]);
-                    }
                 }
                 foreach (OleDbDataAdapter da in adapters)
-                    da.Update(ds);
+                    da.Update(ds.Tables[da.TableMappings[0].DataSetTable].Select(null, null, DataViewRowState.Added | DataViewRowState.ModifiedCurrent));
 
                 cm.commitTransaction();
+
+                // Only the tables of this data manager lose their deleted rows, and only after the
+                // commit, so a failed update leaves them in ds for a retry.
+                foreach (OleDbDataAdapter da in adapters)
+                    cm.RemoveDeletedRows(ds.Tables[da.TableMappings[0].DataSetTable]);
             }
             catch
             {
