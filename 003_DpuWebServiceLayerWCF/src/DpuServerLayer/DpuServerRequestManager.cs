@@ -137,7 +137,10 @@ namespace DpuWebServiceLayerWCF.DpuServerLayer
 				string xMessage = base.FormatError(xex.Message);
 				reply.SetFault("undef", ErrorCode.XmlError, xMessage);
 				ReplyToConsole(ref reply, m_fConsoleOutput, uiPipeNo);
-				SetStatus(Status.Idle);
+				if (GetStatus() == Status.Busy)
+				{
+					SetStatus(Status.Idle);
+				}
 			}
 			catch (Exception ex)
 			{
@@ -146,7 +149,10 @@ namespace DpuWebServiceLayerWCF.DpuServerLayer
 				// Idle so the pipe is not left Busy.
 				reply.SetFault("undef", ErrorCode.XmlError, xMessage);
 				ReplyToConsole(ref reply, m_fConsoleOutput, uiPipeNo);
-				SetStatus(Status.Idle);
+				if (GetStatus() == Status.Busy)
+				{
+					SetStatus(Status.Idle);
+				}
 			}
 			// Also true after an exception, so a fault reply is always serialized unless the base
 			// switcher already answered.
