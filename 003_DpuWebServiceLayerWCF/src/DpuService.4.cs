@@ -274,8 +274,10 @@ namespace DpuWebServiceLayerWCF
       {
         case "$$$LOCALDUMPS$$$":
 				{
-          // Adds file paths the caller supplies directly; these do not go through the folder check
-          // used for uploaded chunks.
+          // Adds file paths the caller supplies directly; each must lie below the dump root.
+          string sDumpRoot = CreateTempPath(sStation, sUser, "IMPORT", true);
+          foreach (string sLocalFile in Lines)
+            EnsureInsideFolder(sDumpRoot, sLocalFile);
           _ImportList.AddRange(Lines);
 					break;
 				}
