@@ -375,9 +375,10 @@ namespace DpuProxyLayerWCF.Proxies
                 swTimer.Stop();
                 
                 // The reply is wrapped in a new "rights" element appended to docRights. An
-                // XmlDocument allows only one document element, so a docRights that already has a
-                // root throws here. That failure is then reported as E_COMMUNICATION.
+                // XmlDocument allows only one document element, so the previous content of
+                // docRights is removed first.
                 XmlElement derivedRootNode = docRights.CreateElement("rights");
+                docRights.RemoveAll();
                 docRights.AppendChild(derivedRootNode);
                 // Setting InnerXml parses the reply. A malformed reply throws XmlException, which
                 // the general catch maps to E_COMMUNICATION after the call itself succeeded.
