@@ -147,6 +147,7 @@ namespace DalveRen
             this.edLDAPPass.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.edLDAPPass.Location = new System.Drawing.Point(118, 120);
             this.edLDAPPass.Name = "edLDAPPass";
+            this.edLDAPPass.UseSystemPasswordChar = true;
             this.edLDAPPass.Size = new System.Drawing.Size(254, 20);
             this.edLDAPPass.TabIndex = 14;
             // 
