@@ -949,7 +949,10 @@ namespace DalveRen
 
 				pageHeader.WaitCircleState = false;
 
-				timerRefresh.Start();
+				if ((m_nDuration != 0) || m_fRestart)
+				{
+					timerRefresh.Start();
+				}
 			}
 		}
 		private void btRestart_Click(object sender, System.EventArgs e)
@@ -971,6 +974,7 @@ namespace DalveRen
 						// The start after the stop is done by timerRefresh_Tick once the service
 						// reads STOPPED.
 						m_fRestart = true;
+						timerRefresh.Start();
 						m_Service.Stop();
 						break;
 				}
