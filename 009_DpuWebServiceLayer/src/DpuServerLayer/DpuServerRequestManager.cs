@@ -66,6 +66,7 @@ namespace DpuWebServiceLayer.DpuServerLayer
             DpuRPCXmlRequest request = new DpuRPCXmlRequest();
             DpuRPCXmlReply reply = new DpuRPCXmlReply();
             bool fSpecialCase = false;
+            bool fBusySet = false;
 
             try
             {
@@ -84,6 +85,7 @@ namespace DpuWebServiceLayer.DpuServerLayer
                 if ((state != Status.ADJUSTING) && (state != Status.INITIALIZING) && (state != Status.SHUTTINGDOWN))
                 {
                     SetStatus(Status.BUSY);
+                    fBusySet = true;
                     RequestToConsole(request, m_fConsoleOutput, uiPipeNo);
                     if (request.GetMethodCount() > 0)
                     {
@@ -149,9 +151,10 @@ namespace DpuWebServiceLayer.DpuServerLayer
                 string str = FormatError(XmlEx.Message);
                 reply.SetFault("undef", ErrorCode.HTTP_BAD_REQUEST, str);
                 ReplyToConsole(ref reply, m_fConsoleOutput, uiPipeNo);
-                // After a malformed request the status is forced to READY, even if it was
-                // something else before.
-                SetStatus(Status.READY);
+                // After a malformed request the status returns to READY only if this request set
+                // it to BUSY and no adjustment started meanwhile.
+                if (fBusySet && GetStatus() != Status.ADJUSTING)
+                    SetStatus(Status.READY);
             }
             catch (Exception ex)
             {
@@ -160,7 +163,8 @@ namespace DpuWebServiceLayer.DpuServerLayer
                 reply.SetFault("undef", ErrorCode.HTTP_BAD_REQUEST, str);
                 ReplyToConsole(ref reply, m_fConsoleOutput, uiPipeNo);
 
-                SetStatus(Status.READY);
+                if (fBusySet && GetStatus() != Status.ADJUSTING)
+                    SetStatus(Status.READY);
             }
 
 
