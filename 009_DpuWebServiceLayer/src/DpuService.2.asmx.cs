@@ -294,7 +294,8 @@ namespace DpuWebServiceLayer
                     StringArray oStations = new StringArray(Stations);
                     foreach (DS_Division.DIVISION_STATIONRow oDivisionStationRow in oDS_Division.DIVISION_STATION.Rows)
                     {
-                        if (oStations.Contains(oDivisionStationRow.STATION.ToString().TrimEnd()))
+                        if (oStations.Contains(oDivisionStationRow.STATION.ToString().TrimEnd()) &&
+                            oDivisionStationRow.DIVISION.ToString().TrimEnd() == sDivision)
                         {
                             oDivisionStationRow.Delete();
                         }
