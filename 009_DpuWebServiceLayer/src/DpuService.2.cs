@@ -226,7 +226,9 @@ namespace DpuWebServiceLayer
 
 				try
 				{
-					SetAliveReturnStateIntern(_sFunction,sStation, sUser,Stations,nBit, fState);
+					string sError = SetAliveReturnStateIntern(_sFunction,sStation, sUser,Stations,nBit, fState);
+					if (sError.Length > 0)
+						throw new DpuException(_sActor, _sFunction, sError, ErrorCodes.ErrorCode.DB_INSERT_FAILED);
 				}
 				catch (DpuException e)
 				{

@@ -143,6 +143,15 @@ public class ServerWcfTests : IClassFixture<Servers>
 		Assert.Equal(8u, uiAction);
 		m_Client.SendALiveNotification("alive-station", "alive-user", "st", "us", "DEM", DateTime.UtcNow, "hello", ref uiAction);
 		Assert.Equal(0u, uiAction);
+
+		// A flag that cannot be written is reported, not answered as set.
+		using (SqliteConnection cn = new SqliteConnection("Data Source=" + Path.Combine(m_Servers.Dir, "dpu.sqlite")))
+		{
+			cn.Open();
+			new SqliteCommand("CREATE TRIGGER NOWRITE BEFORE UPDATE ON ALIVE BEGIN SELECT RAISE(ABORT, 'no write'); END", cn).ExecuteNonQuery();
+			Assert.ThrowsAny<FaultException>(() => m_Servers.Proxy().SetAliveReturnState(NoCrypto, "st", "us", new[] { "alive-station" }, 3, true, ref sMessage));
+			new SqliteCommand("DROP TRIGGER NOWRITE", cn).ExecuteNonQuery();
+		}
 	}
 
 	// A call of another station (the client library names none in its message document) leaves the
