@@ -263,7 +263,7 @@ namespace DalveRen
 
                 StartTickCount();
                 m_cs.Thread = new Thread (new ParameterizedThreadStart(Exec));
-                m_cs.Thread.Start((object) m_cs.ExecControlParam);
+                m_cs.Thread.Start(m_cs.ExecControlParam);
             }
         }
         #endregion
@@ -306,7 +306,7 @@ namespace DalveRen
                     StartTickCount();
 
                     m_cs.Thread = new Thread (new ParameterizedThreadStart(Exec));
-                    m_cs.Thread.Start((object) m_cs.ExecControlParam);
+                    m_cs.Thread.Start(m_cs.ExecControlParam);
                 }
                 else
                 {
@@ -351,7 +351,7 @@ namespace DalveRen
                     StartTickCount();
 
                     m_cs.Thread = new Thread (new ParameterizedThreadStart(Exec));
-                    m_cs.Thread.Start((object) m_cs.ExecControlParam);
+                    m_cs.Thread.Start(m_cs.ExecControlParam);
                 }
                 else
                 {

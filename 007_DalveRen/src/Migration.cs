@@ -307,7 +307,7 @@ namespace DalveRen
                             EnterpriseTable.SELECTIONMODE.NO_OWNERDRAW,
                             null);
 
-            SetHeader(pageHeader, m_sMigrationPath, (Image)GetImage48("Migration_48.bmp"), Color.Black);
+            SetHeader(pageHeader, m_sMigrationPath, GetImage48("Migration_48.bmp"), Color.Black);
 
             // While the client is not idle, the perform button starts disabled. Refresh enables it
             // again once the state turns idle.
@@ -1107,43 +1107,43 @@ namespace DalveRen
         {
             switch ((int) wParam)
             {
-                case    (int)-2:    //CMD_SET_PROGRESS_RANGE
+                case    -2:    //CMD_SET_PROGRESS_RANGE
                         pageHeader.ProgressMin = 0;
                         pageHeader.ProgressMax = (int) lParam;
                         pageHeader.ProgressValue = 0;
                         pageHeader.EnableProgress = true;
                         break;
 
-                case    (int)-1:    //CMD_SET_PROGRESS_VALUE
+                case    -1:    //CMD_SET_PROGRESS_VALUE
                         pageHeader.ProgressValue = (int) lParam;
                         break;
 
-                case    (int)0:     //CMD_RESET_PROGRESS_RANGE
+                case    0:     //CMD_RESET_PROGRESS_RANGE
                         FireAction(ActionEventArgs.ActionState.HINT, "");
                         pageHeader.EnableProgress = false;
                         break;
 
-                case    (int)1:     //CMD_EXECUTING_IMPORT_CONFIGURATION
+                case    1:     //CMD_EXECUTING_IMPORT_CONFIGURATION
                         FireAction(ActionEventArgs.ActionState.HINT, m_cs.ExecControlParam.List1[(int) lParam].ToString());
                         break;
 
-                case    (int)2:     //CMD_EXECUTING_IMPORT_SUBCONFIGURATION
+                case    2:     //CMD_EXECUTING_IMPORT_SUBCONFIGURATION
                         FireAction(ActionEventArgs.ActionState.HINT, m_cs.ExecControlParam.List2[(int) lParam].ToString());
                         break;
 
-                case    (int)3:     //CMD_EXECUTING_IMPORT_RGIS
+                case    3:     //CMD_EXECUTING_IMPORT_RGIS
                         FireAction(ActionEventArgs.ActionState.HINT, m_cs.ExecControlParam.List3[(int) lParam].ToString());
                         break;
 
-                case    (int)4:     //CMD_EXECUTING_IMPORT_PROFILES
+                case    4:     //CMD_EXECUTING_IMPORT_PROFILES
                         FireAction(ActionEventArgs.ActionState.HINT, m_cs.ExecControlParam.List4[(int) lParam].ToString());
                         break;
 
-                case    (int)5:     //CMD_EXECUTING_IMPORT_TBX
+                case    5:     //CMD_EXECUTING_IMPORT_TBX
                         FireAction(ActionEventArgs.ActionState.HINT, m_cs.ExecControlParam.List5[(int) lParam].ToString());
                         break;
 
-                case    (int)6:     //CMD_EXECUTING_IMPORT_KEYS
+                case    6:     //CMD_EXECUTING_IMPORT_KEYS
                         FireAction(ActionEventArgs.ActionState.HINT, m_cs.ExecControlParam.List6[(int) lParam].ToString());
                         break;
 

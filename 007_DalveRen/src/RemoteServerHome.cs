@@ -225,12 +225,12 @@ namespace DalveRen
                 GetResourceString("TXT_TABLE_IS_FILLING"),
                 new string[0],
                 -1, 
-                (ButtonDescriptionCollection)null,
+                null,
                 DpuGridColor,
                 DpuBackColor,
-                (Hashtable)null,
-                (Hashtable)null,
-                (TupelArrayList)null,
+                null,
+                null,
+                null,
                 EnterpriseTable.MARKCOLUMN.USE_FIRST_COLUMN,
                 EnterpriseTable.MARKSTYLE.ROW,
                 EnterpriseTable.CHECKBOXVISIBLE.VISIBLE,
@@ -238,7 +238,7 @@ namespace DalveRen
                 EnterpriseTable.HEADERCLICKABLE.NOT_ON_SORT_COLUMN,
                 EnterpriseTable.SELECTABLE.SELECTABLE,
                 EnterpriseTable.SELECTIONMODE.COMPLETE_ROW,
-                (Filter)null);
+                null);
             
             String sName = m_NodeDescriptor.Host;
             
@@ -353,10 +353,10 @@ namespace DalveRen
 				m_ThreadGetState.Abort();
             }
             
-            if (m_sc != (DpuProxyLayerWCF.Proxies.DpuServiceClient)null)
+            if (m_sc != null)
             {
 				m_sc.Close();
-                m_sc = (DpuProxyLayerWCF.Proxies.DpuServiceClient)null;
+                m_sc = null;
             }
 		}
 
@@ -491,7 +491,7 @@ namespace DalveRen
             try
             {
 			// The client is created once with a 2000 timeout argument and reused for later polls.
-			if (m_sc == (DpuProxyLayerWCF.Proxies.DpuServiceClient)null)
+			if (m_sc == null)
 				m_sc = CreateServiceClient(false, 2000);
 
                 m_ServerData = m_sc.ServerStatus(System.Environment.MachineName, System.Environment.UserName);              
@@ -560,7 +560,7 @@ namespace DalveRen
 						}
 
 						table.FillTable(m_Content, 
-								(string[])null,
+								null,
 								DpuBackColors, 
 								aColors, 
 								EnterpriseTable.PUMPMESSAGES.PUMP, 
@@ -718,7 +718,7 @@ namespace DalveRen
                 int nPort = Convert.ToInt32(m_NodeDescriptor.Port);
                 Boolean fUseTCP = m_NodeDescriptor.ConnectionType == "TCP";
 
-			    if (m_sc == (DpuProxyLayerWCF.Proxies.DpuServiceClient)null)
+			    if (m_sc == null)
                 {
                     // The client is created from the node's technology, host and port when no poll
                     // client exists yet.

@@ -497,7 +497,7 @@ namespace DalveRen
 						break ;
 
 					case ExecControl.COMMAND.CREATE :
-						m_RightProvider.CreateDpuUserRights( pe.Param1, (( StringArray ) pe.UList1).ToStringArray() ) ;
+						m_RightProvider.CreateDpuUserRights( pe.Param1, pe.UList1.ToStringArray() ) ;
 						pe.Document1 = m_RightProvider.GetLocalRights( "*", "*", "*" ) ;
 						break ;
 
@@ -845,7 +845,7 @@ namespace DalveRen
 
 		private void RightsTable_ButtonEvent(object sender, ButtonEventArgs e)
 		{
-			if (sender == (object) table)
+			if (sender == table)
 			{
 				switch (e.Type)
 				{

@@ -144,7 +144,7 @@ namespace DpuWebServiceLayer
 						UniqueOldStations.Add(row.STATION.ToString());
 					}
 
-					StationDiff = (UniqueStringArray)UniqueOldStations - new UniqueStringArray(Stations);
+					StationDiff = UniqueOldStations - new UniqueStringArray(Stations);
 
 					if (fRemoveAllFirst) 
 					{

@@ -300,7 +300,7 @@ namespace DpuWebServiceLayer {
 					DBLayer.DataManager.DS_Profile DS_P = new DS_Profile();
 					// The row is created from the table but is not part of it until AddPROFILERow
 					// below.
-					DBLayer.DataManager.DS_Profile.PROFILERow PR = (DBLayer.DataManager.DS_Profile.PROFILERow)DS_P.PROFILE.NewPROFILERow();	// new profile
+					DBLayer.DataManager.DS_Profile.PROFILERow PR = DS_P.PROFILE.NewPROFILERow();	// new profile
 
 					if (m_CryptoMethod != Cryptography.Method.None) {
 						ExtProfileName xEPN;
@@ -492,7 +492,7 @@ namespace DpuWebServiceLayer {
 					#region If any exist write a warning and return null
 					// A missing profile is reported to the caller as NoSuchRow1, with the name and
 					// version in the message.
-					if (((System.Data.DataTable)DS.PROFILE).Rows.Count > 0) {
+					if (DS.PROFILE.Rows.Count > 0) {
 						DBLayer.DataManager.DS_Profile.PROFILERow PR = (DBLayer.DataManager.DS_Profile.PROFILERow)DS.PROFILE.Rows[0];
 						if (m_CryptoMethod != Cryptography.Method.None) {
 							try {

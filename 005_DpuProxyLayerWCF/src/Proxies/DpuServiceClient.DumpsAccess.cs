@@ -227,7 +227,7 @@ namespace DpuProxyLayerWCF.Proxies
                 // A new legacy proxy is built for every call, with no statistics container, so
                 // calls made through this path do not appear in StatisticsContainer or in the ping
                 // counters.
-                DpuProxyLayer.Proxies.DpuServiceClient ServiceClient = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, (StatisticContainer)null);
+                DpuProxyLayer.Proxies.DpuServiceClient ServiceClient = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, null);
 
                 // The connection always uses TCP with this instance's host, port and module.
                 ServiceClient.InitConnection(m_sHost, m_nPort, BaseProtocol.TCP, false, -1, true, m_sModule);
@@ -415,7 +415,7 @@ namespace DpuProxyLayerWCF.Proxies
             {
                 // A new legacy proxy is built for every call, with no statistics container, so
                 // these calls are not counted in the ping counters or in the statistics.
-                DpuProxyLayer.Proxies.DpuServiceClient ServiceClient = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, (StatisticContainer)null);
+                DpuProxyLayer.Proxies.DpuServiceClient ServiceClient = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, null);
 
                 ServiceClient.InitConnection(m_sHost, m_nPort, BaseProtocol.TCP, false, -1, true, m_sModule);
                 ServiceClient.ChangeSubProfile(sMachine, sUser, sSubProfileName, sSubProfileType, nSubProfileVersion, 

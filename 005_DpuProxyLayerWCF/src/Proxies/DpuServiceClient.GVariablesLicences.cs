@@ -150,7 +150,7 @@ namespace DpuProxyLayerWCF.Proxies
             string sMethodName = this.GetType().Name + ".GetGVariableWSE()";
             try
             {
-                DpuProxyLayer.Proxies.DpuServiceClient oProxy = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, (StatisticContainer)null);
+                DpuProxyLayer.Proxies.DpuServiceClient oProxy = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, null);
                 // The legacy connection always uses HTTP with the stored host, port and module,
                 // whatever transport the WCF path would use.
                 oProxy.InitConnection(m_sHost, this.m_nPort, BaseProtocol.HTTP, false, -1, true, m_sModule);
@@ -267,7 +267,7 @@ namespace DpuProxyLayerWCF.Proxies
             string sMethodName = this.GetType().Name + ".SetGVariableWSE()";
             try
             {
-                DpuProxyLayer.Proxies.DpuServiceClient oProxy = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, (StatisticContainer)null);
+                DpuProxyLayer.Proxies.DpuServiceClient oProxy = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, null);
                 oProxy.InitConnection(m_sHost, this.m_nPort, BaseProtocol.HTTP, false, -1, true, m_sModule);
                 oProxy.SetGVariable(sStation, sUser, sName, sValue);
             }
@@ -369,7 +369,7 @@ namespace DpuProxyLayerWCF.Proxies
             string sMethodName = this.GetType().Name + ".DeleteGVariableWSE()";
             try
             {
-                DpuProxyLayer.Proxies.DpuServiceClient oProxy = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, (StatisticContainer)null);
+                DpuProxyLayer.Proxies.DpuServiceClient oProxy = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, null);
                 oProxy.InitConnection(m_sHost, this.m_nPort, BaseProtocol.HTTP, false, -1, true, m_sModule);
                 oProxy.DeleteGVariable(sMachine, sUser, Names);
             }
@@ -471,7 +471,7 @@ namespace DpuProxyLayerWCF.Proxies
             string sMethodName = this.GetType().Name + ".ResetGVariableWSE()";
             try
             {
-                DpuProxyLayer.Proxies.DpuServiceClient oProxy = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, (StatisticContainer)null);
+                DpuProxyLayer.Proxies.DpuServiceClient oProxy = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, null);
                 oProxy.InitConnection(m_sHost, this.m_nPort, BaseProtocol.HTTP, false, -1, true, m_sModule);
                 oProxy.ResetGVariable(sMachine, sUser, Names);
             }
@@ -583,7 +583,7 @@ namespace DpuProxyLayerWCF.Proxies
             string sMethodName = this.GetType().Name + ".GetGVariableListWSE()";
             try
             {
-                DpuProxyLayer.Proxies.DpuServiceClient oProxy = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, (StatisticContainer)null);
+                DpuProxyLayer.Proxies.DpuServiceClient oProxy = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, null);
                 oProxy.InitConnection(m_sHost, this.m_nPort, BaseProtocol.HTTP, false, -1, true, m_sModule);
                 oProxy.GetGVariableList(sMachine, sUser, ref nCount, out Names, out Values);
             }
@@ -696,7 +696,7 @@ namespace DpuProxyLayerWCF.Proxies
             string sMethodName = this.GetType().Name + ".SetLicenseWSE()";
             try
             {
-                DpuProxyLayer.Proxies.DpuServiceClient oProxy = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, (StatisticContainer)null);
+                DpuProxyLayer.Proxies.DpuServiceClient oProxy = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, null);
                 oProxy.InitConnection(m_sHost, this.m_nPort, BaseProtocol.HTTP, false, -1, true, m_sModule);
                 // The legacy client fills Result directly.
                 oProxy.SetLicense(sMachine, sUser, sLicenseKeys, out Result);
@@ -800,7 +800,7 @@ namespace DpuProxyLayerWCF.Proxies
             string sMethodName = this.GetType().Name + ".GetEmuInformationWSE()";
             try
             {
-                DpuProxyLayer.Proxies.DpuServiceClient oProxy = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, (StatisticContainer)null);
+                DpuProxyLayer.Proxies.DpuServiceClient oProxy = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, null);
                 oProxy.InitConnection(m_sHost, this.m_nPort, BaseProtocol.HTTP, false, -1, true, m_sModule);
                 oProxy.GetEmuInformation(sMachine, sUser, out Result);
             }
@@ -903,7 +903,7 @@ namespace DpuProxyLayerWCF.Proxies
             string sMethodName = this.GetType().Name + ".GetLicenseOverViewWSE()";
             try
             {
-                DpuProxyLayer.Proxies.DpuServiceClient oProxy = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, (StatisticContainer)null);
+                DpuProxyLayer.Proxies.DpuServiceClient oProxy = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, null);
                 oProxy.InitConnection(m_sHost, this.m_nPort, BaseProtocol.HTTP, false, -1, true, m_sModule);
                 oProxy.GetLicenseOverView(sMachine, sUser, out Result);
             }
@@ -1026,7 +1026,7 @@ namespace DpuProxyLayerWCF.Proxies
             string sMethodName = this.GetType().Name + ".ClaimLicenseWSE()";
             try
             {
-                DpuProxyLayer.Proxies.DpuServiceClient oProxy = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, (StatisticContainer)null);
+                DpuProxyLayer.Proxies.DpuServiceClient oProxy = new DpuProxyLayer.Proxies.DpuServiceClient(false, -1, null);
                 oProxy.InitConnection(m_sHost, this.m_nPort, BaseProtocol.HTTP, false, -1, true, m_sModule);
                 // The task guids and token keys come back from the legacy client through the out
                 // parameters.
