@@ -386,13 +386,9 @@ namespace DalveRen
                 m_sc = CreateServiceClient();
             }
 
-                string sHost = this.m_NodeDescriptor.Host;
                 // Convert.ToInt32 throws on a port that is not a number; the generic handler below
                 // then records the message.
                 int iPort = Convert.ToInt32(this.m_NodeDescriptor.Port);
-                bool fTCP = (this.m_NodeDescriptor.ConnectionType == "TCP");
-
-                XmlDocument xmlDocumentList = new XmlDocument();
 
                 switch (Command)
                 {

@@ -270,12 +270,8 @@ namespace DalveRen
 			{
 				LanlerelServiceClient client = CreateServiceClient ();
 
-				string strHost = m_NodeDescriptor.Host;
 				int port = Convert.ToInt32 (m_NodeDescriptor.Port);
-				bool fRemotefact = m_NodeDescriptor.ConnectionType == "TCP";
 				client.RightNowNoConnectionErrorMsg = NLSStringProvider.GetResourceString ("TXT_RIGHT_NOW_NO_CONNECTION");
-
-				XmlDocument doc = new XmlDocument ();
 
 				switch(eCommand)
 				{
@@ -298,7 +294,6 @@ namespace DalveRen
                         client.ClearLogContent (Environment.MachineName, Environment.UserName);
                         string[] logContent = new string[0];
                         bool logState = false;
-                        logContent = new string[0];
 
                         client.GetLogContent(Environment.MachineName, Environment.UserName, 5000, out logContent, out logState);
 

@@ -716,7 +716,6 @@ namespace DalveRen
                 String	[] aValues = new String[0];
                 String sHost = m_NodeDescriptor.Host;
                 int nPort = Convert.ToInt32(m_NodeDescriptor.Port);
-                Boolean fUseTCP = m_NodeDescriptor.ConnectionType == "TCP";
 
 			    if (m_sc == null)
                 {
