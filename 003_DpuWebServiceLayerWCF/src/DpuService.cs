@@ -101,7 +101,7 @@ namespace DpuWebServiceLayerWCF
                         StrProfileNames = new string[0];
                     }
 
-                    LogMsg(2097152u,
+                    LogMsg(LOG_LEVEL_FUNCTION,
                        _sFunction,
                        "successful");
                 }
@@ -185,7 +185,7 @@ namespace DpuWebServiceLayerWCF
                     StrNames = new string[0];
                 }
 
-                LogMsg(2097152u,
+                LogMsg(LOG_LEVEL_FUNCTION,
                    _sFunction,
                    "successful");
             }
@@ -401,7 +401,7 @@ namespace DpuWebServiceLayerWCF
                         (int) ALIVEFUNCTION.FORCED_RESCAN,
                         true);
 
-                    LogMsg(2097152u,
+                    LogMsg(LOG_LEVEL_FUNCTION,
                        _sFunction,
                        "successful");
                 }
@@ -508,7 +508,7 @@ namespace DpuWebServiceLayerWCF
                     }
                     dm.UpdateDataSet(profileDS);
 
-                    LogMsg(2097152u,
+                    LogMsg(LOG_LEVEL_FUNCTION,
                        _sFunction,
                        "successful");
                 }
@@ -653,7 +653,7 @@ namespace DpuWebServiceLayerWCF
                                 nPVersion),
                             ErrorCode.ERROR_PROFILE_NOT_FOUND);
                     }
-                    LogMsg(2097152u,
+                    LogMsg(LOG_LEVEL_FUNCTION,
                        _sFunction,
                        "successful");
                 }
@@ -887,7 +887,7 @@ namespace DpuWebServiceLayerWCF
 
                 if (SilentMode == Enums.SILENT_MODE.SILENT_ON)
                 {
-                    LogMsg(2097152u,
+                    LogMsg(LOG_LEVEL_FUNCTION,
                        _sFunction,
                        "successful");
                 }
@@ -1031,7 +1031,7 @@ namespace DpuWebServiceLayerWCF
                     throw new DpuException(ex, "DBLayer", _sFunction, ErrorCode.ERROR_NETWORK_CONTACT);
                 }
 
-                LogMsg(2097152u,
+                LogMsg(LOG_LEVEL_FUNCTION,
                    _sFunction,
                    "successful");
             }

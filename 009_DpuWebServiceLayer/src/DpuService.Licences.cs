@@ -33,7 +33,7 @@ namespace DpuWebServiceLayer {
                 #endregion RemoteCallMonitoring
                 #region CryptCall
                 if (m_CryptoMethod != Cryptography.Method.NO_CRYPTO) {
-                    LogMsg(16u, _sFunction + " entry function (parameters encrypted)");
+                    LogMsg(LogFunctionTrace, _sFunction + " entry function (parameters encrypted)");
                     try {
                         sStation = Cryptography.Decrypt(sStation, m_sW2C, m_CryptoMethod);
                         sUser = Cryptography.Decrypt(sUser, m_sW2C, m_CryptoMethod);
@@ -42,7 +42,7 @@ namespace DpuWebServiceLayer {
                         throw new DpuException(_sActor, _sFunction, exc.Message, ErrorCode.ERROR_CODES_CRYPTO_FAILED);
                     }
                 } else {
-                    LogMsg(16u, _sFunction + " entry function", " sStation=\"",
+                    LogMsg(LogFunctionTrace, _sFunction + " entry function", " sStation=\"",
                         sStation, "\" sUser=\"", sUser, "\"");
                 }
                 #endregion CryptCall
@@ -78,7 +78,7 @@ namespace DpuWebServiceLayer {
                 throw new SoapException(exc.Message, SoapException.ServerFaultCode, _sActor,
                         CreateSoapDetailNode(_sFunction, exc.Message, ErrorCode.ERROR_CODES_UNKNOWN_EXCEPTION), exc.InnerException);
             }
-            LogMsg(16u, _sFunction + " leave function");
+            LogMsg(LogFunctionTrace, _sFunction + " leave function");
         }
 
         [WebMethod]
@@ -109,7 +109,7 @@ namespace DpuWebServiceLayer {
                 #region CryptCall
             if (m_CryptoMethod != Cryptography.Method.NO_CRYPTO)
             {
-                LogMsg(16u, _sFunction + " entry function (parameters encrypted)");
+                LogMsg(LogFunctionTrace, _sFunction + " entry function (parameters encrypted)");
                 try
                 {
                     sStation = Cryptography.Decrypt(sStation, m_sW2C, m_CryptoMethod);
@@ -122,7 +122,7 @@ namespace DpuWebServiceLayer {
             }
             else
             {
-                LogMsg(16u, _sFunction + " entry function", " sStation=\"",
+                LogMsg(LogFunctionTrace, _sFunction + " entry function", " sStation=\"",
                     sStation, "\" sUser=\"", sUser, "\"");
             }
                 #endregion CryptCall
@@ -178,7 +178,7 @@ namespace DpuWebServiceLayer {
                         CreateSoapDetailNode(_sFunction, exc.Message, ErrorCode.ERROR_CODES_UNKNOWN_EXCEPTION), exc.InnerException);
             }
             #endregion RemoteCallMonitoring
-            LogMsg(16u, _sFunction + " leave function");
+            LogMsg(LogFunctionTrace, _sFunction + " leave function");
         }
 
         public void GetHardlockInformation(ref LicenseSlot._LicTypeVector Type, ref uint uiType, ref uint uiSubType, ref uint uiNumber, ref uint uiDaysLeft,
@@ -248,7 +248,7 @@ namespace DpuWebServiceLayer {
                 bool fWriteIntoRegistryError = false;
                 #region CryptCall
                 if (m_CryptoMethod != Cryptography.Method.NO_CRYPTO) {
-                    LogMsg(16u, _sFunction + " entry function (parameters encrypted)");
+                    LogMsg(LogFunctionTrace, _sFunction + " entry function (parameters encrypted)");
                     try {
                         try {
                             sStation = Cryptography.Decrypt(sStation, m_sW2C, m_CryptoMethod);
@@ -261,7 +261,7 @@ namespace DpuWebServiceLayer {
                         m_fReadKeys = false;
                     }
                 } else {
-                    LogMsg(16u, _sFunction + " entry function", " sStation=\"",
+                    LogMsg(LogFunctionTrace, _sFunction + " entry function", " sStation=\"",
                         sStation, "\" sUser=\"", sUser, "\"");
                 }
                 #endregion CryptCall
@@ -445,7 +445,7 @@ namespace DpuWebServiceLayer {
                 m_fReadKeys = false;
             }
             #endregion RemoteCallMonitoring
-            LogMsg(16u, _sFunction + " leave function");
+            LogMsg(LogFunctionTrace, _sFunction + " leave function");
         }
 
         [WebMethod]
@@ -471,7 +471,7 @@ namespace DpuWebServiceLayer {
                 string sUserTmp = sUser;
                 if (m_CryptoMethod != Cryptography.Method.NO_CRYPTO)
                 {
-                    LogMsg(16u, _sFunction + " entry function (parameters encrypted)");
+                    LogMsg(LogFunctionTrace, _sFunction + " entry function (parameters encrypted)");
                     try
                     {
                         sStationTmp = Cryptography.Decrypt(sStation, m_sW2C, m_CryptoMethod);
@@ -484,7 +484,7 @@ namespace DpuWebServiceLayer {
                 }
                 else
                 {
-                    LogMsg(16u, _sFunction + " entry function", " sStation=\"",
+                    LogMsg(LogFunctionTrace, _sFunction + " entry function", " sStation=\"",
                         sStationTmp, "\" sUser=\"", sUserTmp, "\"");
                 }
 
@@ -525,7 +525,7 @@ namespace DpuWebServiceLayer {
                 throw new SoapException(exc.Message, SoapException.ServerFaultCode, _sActor,
                         CreateSoapDetailNode(_sFunction, exc.Message, ErrorCode.ERROR_CODES_UNKNOWN_EXCEPTION), exc.InnerException);
             }
-            LogMsg(16u, _sFunction + " leave function");
+            LogMsg(LogFunctionTrace, _sFunction + " leave function");
         }
 
         [WebMethod]
@@ -550,7 +550,7 @@ namespace DpuWebServiceLayer {
                 string sUserTmp = sUser;
                 if (m_CryptoMethod != Cryptography.Method.NO_CRYPTO)
                 {
-                    LogMsg(16u, _sFunction + " entry function (parameters encrypted)");
+                    LogMsg(LogFunctionTrace, _sFunction + " entry function (parameters encrypted)");
                     try
                     {
                         sStationTmp = Cryptography.Decrypt(sStation, m_sW2C, m_CryptoMethod);
@@ -563,7 +563,7 @@ namespace DpuWebServiceLayer {
                 }
                 else
                 {
-                    LogMsg(16u, _sFunction + " entry function", " sStation=\"",
+                    LogMsg(LogFunctionTrace, _sFunction + " entry function", " sStation=\"",
                         sStationTmp, "\" sUser=\"", sUserTmp, "\"");
                 }
 
@@ -605,7 +605,7 @@ namespace DpuWebServiceLayer {
                 throw new SoapException(exc.Message, SoapException.ServerFaultCode, _sActor,
                         CreateSoapDetailNode(_sFunction, exc.Message, ErrorCode.ERROR_CODES_UNKNOWN_EXCEPTION), exc.InnerException);
             }
-            LogMsg(16u, _sFunction + " leave function");
+            LogMsg(LogFunctionTrace, _sFunction + " leave function");
         }
 
         private LicenseSlot._LicTypeVector[] GetStationTypes(string sStation, string sUser) {

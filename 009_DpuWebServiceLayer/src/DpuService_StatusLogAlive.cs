@@ -29,7 +29,7 @@ namespace DpuWebServiceLayer
 
                 if (m_CryptoMethod != Cryptography.Method.none)
                 {
-                    LogMsg(16u, String.Format("{0} entry function (encrypted parameters)", _sFunction));
+                    LogMsg(LogFunctionTrace, String.Format("{0} entry function (encrypted parameters)", _sFunction));
                     try
                     {
                         sStation = Cryptography.Decrypt(sStation, m_sW2C, m_CryptoMethod);
@@ -42,7 +42,7 @@ namespace DpuWebServiceLayer
                 }
                 else
                 {
-                    LogMsg(16u, String.Format("{0}  entry function", _sFunction),
+                    LogMsg(LogFunctionTrace, String.Format("{0}  entry function", _sFunction),
                         " sStation=\"", sStation, "\" sUser=\"", sUser, "\"");
                 }
 
@@ -202,7 +202,7 @@ namespace DpuWebServiceLayer
                                 CreateSoapDetailNode(_sFunction, e.Message, ErrorCode.e_General),
                                 e.InnerException);
             }
-            LogMsg(16u, _sFunction + " leave function");
+            LogMsg(LogFunctionTrace, _sFunction + " leave function");
         }
 
         [WebMethod]
@@ -385,7 +385,7 @@ namespace DpuWebServiceLayer
                                 CreateSoapDetailNode(_sFunction, e.Message, ErrorCode.e_General),
                                 e.InnerException);
             }
-            LogMsg(16u, _sFunction + " leave function");
+            LogMsg(LogFunctionTrace, _sFunction + " leave function");
         }
 
         [WebMethod]
@@ -444,7 +444,7 @@ namespace DpuWebServiceLayer
                                 e.InnerException);
             }
 
-            LogMsg(16u, _sFunction + " leave function");
+            LogMsg(LogFunctionTrace, _sFunction + " leave function");
         }
         
         private XmlNode CreateSoapDetailNode(string sFunction, string sMsg, ErrorCode err)
@@ -614,7 +614,7 @@ namespace DpuWebServiceLayer
 
                 if (m_CryptoMethod != Cryptography.Method.none)
                 {
-                    LogMsg(16u, _sFunction + " entry function (parameters encrypted)");
+                    LogMsg(LogFunctionTrace, _sFunction + " entry function (parameters encrypted)");
 
                     try
                     {
@@ -630,7 +630,7 @@ namespace DpuWebServiceLayer
                 }
                 else
                 {
-                    LogMsg(16u, _sFunction + " entry function",
+                    LogMsg(LogFunctionTrace, _sFunction + " entry function",
                         " sStation=\"", sStation, "\" sUser=\"", sUser, "\" sModule=\"", sModule, "\" sMessage=\"", sMessage, "\"");
                 }
 
@@ -700,7 +700,7 @@ namespace DpuWebServiceLayer
                                 CreateSoapDetailNode(this.GetType().Name + ".SendALiveNotification", e.Message, ErrorCode.e_General),
                                 e.InnerException);
             }
-            LogMsg(16u, String.Format("{0} leave function; uiAction=\"{1}\"", _sFunction, uiAction));
+            LogMsg(LogFunctionTrace, String.Format("{0} leave function; uiAction=\"{1}\"", _sFunction, uiAction));
 
         }
 
