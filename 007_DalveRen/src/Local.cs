@@ -767,14 +767,14 @@ namespace DalveRen
 			}
 			catch (Exception)
 			{
-				// A failed pipe post still counts as success, with one row of two columns (server,
-				// not reachable), so the table shows that row instead of error text.
+				// A failed pipe post counts as failure: the traffic light turns red and the table
+				// is cleared.
 				S = new string[2, 1];
 
 				S[0, 0] = GetResourceString("TXT_SERVER");
 				S[1, 0] = GetResourceString("TXT_SERVER_REACHABLE_STATUS_FAILS");
 
-				fSuccess = true;
+				fSuccess = false;
 			}
 			return fSuccess;
 		}

@@ -674,9 +674,9 @@ namespace DpuWebServiceLayer
         [WebMethod]
         public void GetStationGroup1(int nSecure, string sStation, string sUser, out string[] StrGroups, out string[] StrStations, ref XmlDocument docMessage)
         {
+            // sStation stays encrypted: GetStationGroupInt decrypts it.
             try
             {
-                sStation = Cryptography.Decrypt(sStation, m_sW2C, m_CryptoMethod);
                 sUser = Cryptography.Decrypt(sUser, m_sW2C, m_CryptoMethod);
             }
             catch
@@ -779,9 +779,9 @@ namespace DpuWebServiceLayer
         [WebMethod]
         public void SetStationGroup1(int nSecure, string sStation, string sUser, string[] StrGroups, ref XmlDocument docMessage)
         {
+            // sStation stays encrypted: SetStationGroupInt decrypts it.
             try
             {
-                sStation = Cryptography.Decrypt(sStation, m_sW2C, m_CryptoMethod);
                 sUser = Cryptography.Decrypt(sUser, m_sW2C, m_CryptoMethod);
             }
             catch

@@ -79,6 +79,49 @@ namespace DalveRen.Tests
 			}
 		}
 
+		class LocalPage : Local
+		{
+			public LocalPage() : base(null, Node(NODE_TYPE.LOCAL, 1), new ProgramStyle(), new ClientState(), "DalveRen")
+			{
+			}
+
+			public bool Busy
+			{
+				get { return m_cs.Busy; }
+			}
+		}
+
+		// Without the local server the local status page reads as failed: red light, no rows.
+		[Fact]
+		public void LocalPageWithoutLocalServerShowsRed()
+		{
+			Display.Ensure();
+			string sPipe = RentaRo.DpuPipe.DpuPipeConnection.PipeName;
+			RentaRo.DpuPipe.DpuPipeConnection.PipeName = "NoSuchPipe" + Guid.NewGuid().ToString("N");
+			try
+			{
+				using (Form form = new Form())
+				{
+					LocalPage page = new LocalPage();
+					form.Controls.Add(page);
+					form.Show();
+					page.Init(false, STORAGEMODE.ALLUSER);
+					for (int i = 0; i < 500 && page.Busy; i++)
+					{
+						Application.DoEvents();
+						Thread.Sleep(10);
+					}
+					Assert.False(page.Busy);
+					Assert.Equal(RentaRo.GUI.TrafficLight.MODE.RED, All(page).OfType<RentaRo.GUI.TrafficLight>().First().Mode);
+					Assert.Equal(0, All(page).OfType<EnterpriseTable>().First().GetRowsCount());
+				}
+			}
+			finally
+			{
+				RentaRo.DpuPipe.DpuPipeConnection.PipeName = sPipe;
+			}
+		}
+
 		// The server as its start program opens it for the Enterprise Manager (module DEM): the
 		// licensed GetRights is refused, and the page shows the refusal as a server error.
 		[Fact]

@@ -1,12 +1,16 @@
+using System;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
+using System.Text;
+using System.Threading.Tasks;
 using DpuProxyLayerWCF.DpuWCFServiceProxy;
 using DpuProxyLayerWCF.Proxies;
 using DpuServiceClient = DpuProxyLayerWCF.Proxies.DpuServiceClient;
 using RentaRo.Common.Enums;
 using RentaRo.ErrorCodes;
 using RentaRo.Exceptions;
+using RentaRo.HelpClasses;
 using Xunit;
 
 namespace DpuProxyLayerWCF.Tests
@@ -52,6 +56,42 @@ namespace DpuProxyLayerWCF.Tests
             Assert.Throws<WebException>(() => asmx.ClearLogContent("m", "u"));
             Assert.Throws<WebException>(() => new DpuServiceClient(WS_TECHNOLOGY_TYPE.WSE, "127.0.0.1", nPort, "DEM").SupportDivisionStation("m", "u"));
             Assert.Equal(0, asmx.PingFaults);
+        }
+
+        // A station query sends the station asked for, not the caller's machine; the request is
+        // read off the socket and left unanswered.
+        [Fact]
+        public void StationQueriesSendTheStationAskedFor()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            DpuServiceClient wcf = new DpuServiceClient(WS_TECHNOLOGY_TYPE.WCF, "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, "DEM");
+            try
+            {
+                foreach (Action call in new Action[] {
+                    () => { StringArray profiles = new StringArray(); wcf.GetStationProfiles("PC1", "u", "PC7", ref profiles); },
+                    () => { string[] groups, stations; wcf.GetStationGroup("PC1", "u", "PC7", out groups, out stations); } })
+                {
+                    Task<string> request = Task.Run(() =>
+                    {
+                        using (TcpClient peer = listener.AcceptTcpClient())
+                        {
+                            peer.ReceiveTimeout = 5000;
+                            StringBuilder sb = new StringBuilder();
+                            byte[] buffer = new byte[4096];
+                            while (!sb.ToString().Contains("Envelope>"))
+                                sb.Append(Encoding.UTF8.GetString(buffer, 0, peer.GetStream().Read(buffer, 0, buffer.Length)));
+                            return sb.ToString();
+                        }
+                    });
+                    Assert.Throws<DpuException>(call);
+                    Assert.Contains(">PC7</sStation>", request.Result);
+                }
+            }
+            finally
+            {
+                listener.Stop();
+            }
         }
     }
 }

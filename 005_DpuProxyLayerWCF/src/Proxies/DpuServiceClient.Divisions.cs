@@ -1139,7 +1139,7 @@ namespace DpuProxyLayerWCF.Proxies
                                                    out string[] Stations,
                                                    out string[] Aliases)
         {
-            // b is returned as it stands. Neither branch assigns it.
+            // Stays false when m_WSTechnologyType matches neither case.
             bool b = false;
             Aliases = new string[0];
             Stations = new string[0];
@@ -1147,12 +1147,12 @@ namespace DpuProxyLayerWCF.Proxies
             switch (m_WSTechnologyType)
             {
                 case WS_TECHNOLOGY_TYPE.WSE2:
-                    GetAliasesListWSE(sMachine, sUser,
+                    b = GetAliasesListWSE(sMachine, sUser,
                                                                out Stations,
                                                                out Aliases);
                     break;
                 case WS_TECHNOLOGY_TYPE.WCF:
-                    GetAliasesListWCF(sMachine, sUser,
+                    b = GetAliasesListWCF(sMachine, sUser,
                                                                out Stations,
                                                                out Aliases);
                     break;
@@ -1169,7 +1169,6 @@ namespace DpuProxyLayerWCF.Proxies
                                                               out string[] Stations,
                                                               out string[] Aliases)
         {
-            // b is returned as it stands. The call below does not assign it.
             bool b = false;
             Aliases = new string[0];
             Stations = new string[0];
@@ -1194,6 +1193,7 @@ namespace DpuProxyLayerWCF.Proxies
                     sUser,
                     out Stations,
                     out Aliases);
+                b = true;
             }
             catch (Exception ex)
             {

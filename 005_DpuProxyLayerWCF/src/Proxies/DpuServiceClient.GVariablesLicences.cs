@@ -25,11 +25,9 @@ namespace DpuProxyLayerWCF.Proxies
         /// <param name="sUser">Nt user</param>
         /// <param name="Stations">All Stations</param>
         /// <param name="Aliases">All Aliases list form current Station</param>
-        /// <returns>Always false</returns>
+        /// <returns>True when the lists were loaded</returns>
         private bool GetAliasesListWCF(string sMachine, string sUser, out string[] Stations, out string[] Aliases)
         {
-            // Nothing ever sets this flag, so the method returns false even when the call
-            // succeeds. Callers should use the two out arrays rather than the return value.
             bool bResult = false;
 
             // The out arrays start empty so that they hold a definite value in every path. The
@@ -56,6 +54,7 @@ namespace DpuProxyLayerWCF.Proxies
                 // The stopwatch is stopped before the success is recorded, so the reported time
                 // covers only the remote call.
                 oStopwatch.Stop();
+                bResult = true;
                 SetAccessSuccess(sMethodName, oStopwatch.Elapsed);
 
             }

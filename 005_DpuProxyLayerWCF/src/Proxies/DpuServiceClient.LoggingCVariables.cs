@@ -322,9 +322,8 @@ namespace DpuProxyLayerWCF.Proxies
                 sw.Start();
                 string sMachineNet = string.Empty;
                 m_dtLastAccessAttempt = DateTime.UtcNow;
-                // sStation is never passed to the WCF call. This request sends only the machine
-                // and user.
-                string[] myProfiles = client.GetStationProfiles((int)m_SecureTransmissionMethod, sMachine, sUser, ref sMachineNet);
+                // The WCF call names the station whose profiles are asked for, as the old path does.
+                string[] myProfiles = client.GetStationProfiles((int)m_SecureTransmissionMethod, sStation, sUser, ref sMachineNet);
                 // Profiles.Add runs before the stopwatch stops and before success is recorded. If
                 // Add throws, for example because Profiles is null, the call is recorded as a
                 // fault and reported as SOAP_PROTOCOL_FAILURE, even though the remote call itself

@@ -204,8 +204,7 @@ namespace DpuProxyLayerWCF.Proxies
                 m_dtLastAccessAttempt = DateTime.UtcNow;
                 watch.Start();
                 // Groups is the return value and Stations comes back through the out parameter.
-                // sStation is not sent on this path.
-                Groups = clientWCF.GetStationGroup((int)m_SecureTransmissionMethod, sMachine, sUser, ref sCrypto,
+                Groups = clientWCF.GetStationGroup((int)m_SecureTransmissionMethod, sStation, sUser, ref sCrypto,
                     out Stations);
                 watch.Stop();
 
