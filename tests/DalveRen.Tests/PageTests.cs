@@ -70,13 +70,18 @@ namespace DalveRen.Tests
 
 			public void WaitIdle()
 			{
-				for (int i = 0; i < 500 && (m_cs.Busy || i == 0); i++)
-				{
-					Application.DoEvents();
-					Thread.Sleep(10);
-				}
-				Assert.False(m_cs.Busy);
+				PageTests.WaitIdle(() => m_cs.Busy);
 			}
+		}
+
+		private static void WaitIdle(Func<bool> busy)
+		{
+			for (int i = 0; i < 500 && (busy() || i == 0); i++)
+			{
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+			Assert.False(busy());
 		}
 
 		class LocalPage : Local
@@ -85,9 +90,9 @@ namespace DalveRen.Tests
 			{
 			}
 
-			public bool Busy
+			public void WaitIdle()
 			{
-				get { return m_cs.Busy; }
+				PageTests.WaitIdle(() => m_cs.Busy);
 			}
 		}
 
@@ -106,12 +111,7 @@ namespace DalveRen.Tests
 					form.Controls.Add(page);
 					form.Show();
 					page.Init(false, STORAGEMODE.ALLUSER);
-					for (int i = 0; i < 500 && page.Busy; i++)
-					{
-						Application.DoEvents();
-						Thread.Sleep(10);
-					}
-					Assert.False(page.Busy);
+					page.WaitIdle();
 					Assert.Equal(RentaRo.GUI.TrafficLight.MODE.RED, All(page).OfType<RentaRo.GUI.TrafficLight>().First().Mode);
 					Assert.Equal(0, All(page).OfType<EnterpriseTable>().First().GetRowsCount());
 				}

@@ -79,8 +79,9 @@ namespace DpuProxyLayerWCF.Tests
                             peer.ReceiveTimeout = 5000;
                             StringBuilder sb = new StringBuilder();
                             byte[] buffer = new byte[4096];
-                            while (!sb.ToString().Contains("Envelope>"))
-                                sb.Append(Encoding.UTF8.GetString(buffer, 0, peer.GetStream().Read(buffer, 0, buffer.Length)));
+                            int n;
+                            while (!sb.ToString().Contains("Envelope>") && (n = peer.GetStream().Read(buffer, 0, buffer.Length)) > 0)
+                                sb.Append(Encoding.UTF8.GetString(buffer, 0, n));
                             return sb.ToString();
                         }
                     });
